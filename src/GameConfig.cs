@@ -86,6 +86,7 @@ public class GameConfig : MonoBehaviourSingleton<GameConfig>
 
 	public void SaveData()
 	{
+		ProtobufHelper.SerializeToFile(FilePath, GameLevels);
 	}
 
 	public void InitIap(ProductCollection products)

@@ -23,6 +23,12 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 	/// </summary>
 	private int NetTime;
 
+	/// <summary>
+	/// The address whose answer gives the time; a run on a machine without it points this at one
+	/// it can reach.
+	/// </summary>
+	public string TimeUrl = "https://www.google.cn";
+
 	public UserInfo UserInfo
 	{
 		get;
@@ -142,7 +148,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 		{
 			// Only the response Date header is used, as a clock source that the device user cannot
 			// change.
-			UnityWebRequest www = UnityWebRequest.Get("https://www.google.cn");
+			UnityWebRequest www = UnityWebRequest.Get(TimeUrl);
 			yield return www.SendWebRequest();
 			// Retries every 10 seconds until a response arrives; other failures, such as a missing
 			// Date header, fall through to the parse.

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using jalvotia.GameLevels;
-using jalvotia.UserInfo;
+using static jalvotia.GameLevels;
+using static jalvotia.UserInfo;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -126,7 +126,7 @@ public class UIBoard : MonoBehaviour
 
 	/// <summary>
 	/// A line whose cells include any BLACK cell counts as undecided and stays DEFAULT. Only a
-	/// fully filled line is judged, as COMPLETED when its tent count equals headCell.Count and as
+	/// fully filled line is judged, as COMPLETE when its tent count equals headCell.Count and as
 	/// WRONG otherwise.
 	/// </summary>
 	protected UIHeadCell.STATUS GetStatus(UIHeadCell headCell)
@@ -136,7 +136,7 @@ public class UIBoard : MonoBehaviour
 		{
 			return UIHeadCell.STATUS.DEFAULT;
 		}
-		return (!list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count.Equals(headCell.Count)) ? UIHeadCell.STATUS.WRONG : UIHeadCell.STATUS.COMPLETED;
+		return (!list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count.Equals(headCell.Count)) ? UIHeadCell.STATUS.WRONG : UIHeadCell.STATUS.COMPLETE;
 	}
 
 	/// <summary>

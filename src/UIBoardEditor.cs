@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System;
-using jalvotia.GameLevels;
-using jalvotia.UserInfo;
+using static jalvotia.GameLevels;
+using static jalvotia.UserInfo;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -5,8 +5,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using jalvotia.GameLevels;
-using jalvotia.UserInfo;
+using static jalvotia.GameLevels;
+using static jalvotia.UserInfo;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -160,7 +160,7 @@ public class UIBoardGame : UIBoard {
 			// check stops.
 			if (tent_count != head.Count) {
 				head.Show ("Img_Highlight", true);
-				ShowHint (hwx: head, pro: "Prompt_6");
+				ShowHint (null, head, null, "Prompt_6");
 				return false;
 			}
 		}

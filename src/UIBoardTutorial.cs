@@ -4,8 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using jalvotia.GameLevels;
-using jalvotia.UserInfo;
+using static jalvotia.GameLevels;
+using static jalvotia.UserInfo;
 
 /// <summary>
 /// Tutorial board that plays scripted animations on a fixed level.

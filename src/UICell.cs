@@ -1,10 +1,8 @@
-using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using TMPro;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,5 @@
 using jalvotia;
+using static jalvotia.GameLevels;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using jalvotia;
-using jalvotia.UserInfo;
+using static jalvotia.GameLevels;
+using static jalvotia.UserInfo;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

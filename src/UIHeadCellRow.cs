@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using jalvotia;
-using jalvotia.Game;
 
 public class UIHeadCellRow : UIHeadCell
 {

@@ -18,9 +18,9 @@ public class UILevelList : UI_LevelListBase
 
     private void Start()
     {
-        AddButtonOnClick(this.Btn_return, new UnityAction(this.OnClickReturn));
-        AddButtonOnClick(this.Btn_store, new UnityAction(this.OnClickStore));
-        SetText(this.Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
+        AddButtonOnClick(Btn_return, new UnityAction(this.OnClickReturn));
+        AddButtonOnClick(Btn_store, new UnityAction(this.OnClickStore));
+        SetText(Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
 
         SubscribeEvent(-60000, RefreshCoin);
         SubscribeEvent(-55000, UnlockAll);
@@ -49,7 +49,7 @@ public class UILevelList : UI_LevelListBase
         {
             UIItemLevel levelItem = UnityEngine.Object.Instantiate(itemTemplate, Child[Ctn_List].transform).AddComponent<UIItemLevel>();
             levelItem.SetLevelInfo(item.Key, item.Value);
-            levelItem.AddButtonOnClick(this.Btn_Head, () => { OnClickItem(levelItem); });
+            levelItem.AddButtonOnClick(Btn_Head, () => { OnClickItem(levelItem); });
             Levels.Add(levelItem);
         }
         // The template is hidden only after all copies are made, since Instantiate copies its
@@ -132,7 +132,7 @@ public class UILevelList : UI_LevelListBase
 
     private bool RefreshCoin(IEvent evt)
     {
-        base.SetText(this.Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
+        base.SetText(Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
         return true;
     }
 

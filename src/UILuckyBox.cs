@@ -9,8 +9,8 @@ public class UILuckyBox : UI_LuckyboxBase
 {
     private void Start()
     {
-        base.AddButtonOnClick(this.Btn_bg, new UnityAction(base.CloseSelf));
-        base.AddButtonOnClick(this.Btn_Play, new UnityAction(this.OnPlay));
+        base.AddButtonOnClick(Btn_bg, new UnityAction(base.CloseSelf));
+        base.AddButtonOnClick(Btn_Play, new UnityAction(this.OnPlay));
     }
 
     private void OnPlay()

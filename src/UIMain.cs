@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using jalvotia.UserInfo;
+using static jalvotia.UserInfo;
 
 /// <summary>
 /// Play screen: tips, undo, restart, a settings panel, and for random levels a countdown coin
@@ -40,12 +40,12 @@ public class UIMain : UI_MainBase
     // Use this for initialization
     void Start()
     {
-        AddButtonOnClick(this.Btn_Setting, new UnityEngine.Events.UnityAction(this.OnClickSetting));
-        AddButtonOnClick(this.Btn_restart, new UnityEngine.Events.UnityAction(this.OnClickRestart));
-        AddButtonOnClick(this.Btn_return, new UnityEngine.Events.UnityAction(this.OnClickReturn));
-        AddButtonOnClick(this.Btn_Tips, new UnityEngine.Events.UnityAction(this.OnClickTips));
-        AddButtonOnClick(this.Btn_revoke, new UnityEngine.Events.UnityAction(this.OnUndo));
-        AddButtonOnClick(this.Btn_noads, new UnityEngine.Events.UnityAction(OnClickNoads));
+        AddButtonOnClick(Btn_Setting, new UnityEngine.Events.UnityAction(this.OnClickSetting));
+        AddButtonOnClick(Btn_restart, new UnityEngine.Events.UnityAction(this.OnClickRestart));
+        AddButtonOnClick(Btn_return, new UnityEngine.Events.UnityAction(this.OnClickReturn));
+        AddButtonOnClick(Btn_Tips, new UnityEngine.Events.UnityAction(this.OnClickTips));
+        AddButtonOnClick(Btn_revoke, new UnityEngine.Events.UnityAction(this.OnUndo));
+        AddButtonOnClick(Btn_noads, new UnityEngine.Events.UnityAction(OnClickNoads));
 
         SubscribeEvent(-46000, OnGameFinish);
         SubscribeEvent(-47000, RewardAdReady);

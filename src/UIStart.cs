@@ -13,14 +13,14 @@ public class UIStart : UI_StartBase
     // Use this for initialization
     void Start ()
     {
-        AddButtonOnClick(this.Btn_Start, this.OnClickStart);
-        AddButtonOnClick(this.Btn_Tutorial, this.OnClickTutorial);
-        AddButtonOnClick(this.Btn_shop, this.OnClickShop);
-        AddButtonOnClick(this.Btn_music, this.OnClickMusic);
+        AddButtonOnClick(Btn_Start, this.OnClickStart);
+        AddButtonOnClick(Btn_Tutorial, this.OnClickTutorial);
+        AddButtonOnClick(Btn_shop, this.OnClickShop);
+        AddButtonOnClick(Btn_music, this.OnClickMusic);
         // Btn_shop is bound a second time here, so one click may call OnClickShop twice.
-        AddButtonOnClick(this.Btn_shop, this.OnClickShop);
-        AddButtonOnClick(this.Btn_Gold, this.OnClickGold);
-        AddButtonOnClick(this.Btn_Coin, this.OnClickShop);
+        AddButtonOnClick(Btn_shop, this.OnClickShop);
+        AddButtonOnClick(Btn_Gold, this.OnClickGold);
+        AddButtonOnClick(Btn_Coin, this.OnClickShop);
 
         Child[Btn_Coin].AddComponent<UIButtonCoin>();
 

@@ -8,7 +8,7 @@ public class UIStore : UI_StoreBase
     // Use this for initialization
     void Start ()
     {
-        AddButtonOnClick(this.Btn_Close, this.CloseSelf);
+        AddButtonOnClick(Btn_Close, this.CloseSelf);
 
         GameObject itemTemplate = this.Child[UI_StoreItem];
 

@@ -13,7 +13,7 @@ public class UIStoreItem : UI_StoreItemBase
 
 	void Start ()
     {
-        AddButtonOnClick(this.Btn_Head, this.OnClick);
+        AddButtonOnClick(Btn_Head, this.OnClick);
 	}
 
     public void SetIap(GameConfig.IapItem iap)

@@ -1,12 +1,9 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using Facebook.Unity;
 using renrivel;
-using jalvotia.Cells;
-using jalvotia.GameLevels;
+using static jalvotia.GameLevels;
 using UnityEngine.Purchasing;
 
 /// <summary>

@@ -1,0 +1,66 @@
+// Stand-in for the Unity engine (UnityEngine.Events): actions and the events that call them. A
+// listener's exception is logged, as Unity does, and the others still run.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	public class UnityEvent
+	{
+		private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call)
+		{
+			listeners.Add(call);
+		}
+
+		public void RemoveAllListeners()
+		{
+			listeners.Clear();
+		}
+
+		public void Invoke()
+		{
+			foreach (UnityAction call in listeners.ToArray())
+			{
+				try
+				{
+					call();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
+		}
+	}
+
+	public class UnityEvent<T0>
+	{
+		private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call)
+		{
+			listeners.Add(call);
+		}
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in listeners.ToArray())
+			{
+				try
+				{
+					call(arg0);
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			}
+		}
+	}
+}
