@@ -17,8 +17,6 @@ public class UIStart : UI_StartBase
         AddButtonOnClick(Btn_Tutorial, this.OnClickTutorial);
         AddButtonOnClick(Btn_shop, this.OnClickShop);
         AddButtonOnClick(Btn_music, this.OnClickMusic);
-        // Btn_shop is bound a second time here, so one click may call OnClickShop twice.
-        AddButtonOnClick(Btn_shop, this.OnClickShop);
         AddButtonOnClick(Btn_Gold, this.OnClickGold);
         AddButtonOnClick(Btn_Coin, this.OnClickShop);
 

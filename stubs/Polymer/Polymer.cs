@@ -33,7 +33,7 @@ namespace Polymer
 		/// </summary>
 		public static bool EuropeanUnionUser { get; set; }
 
-		public static bool Started { get; private set; }
+		public static bool Started { get; set; }
 
 		public static bool BannerShown { get; set; }
 

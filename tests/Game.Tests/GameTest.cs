@@ -22,9 +22,40 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Scene.Clear();
+		Polymer.PolyBaseApi.EuropeanUnionUser = false;
+		Polymer.PolyBaseApi.Started = false;
+		Polymer.PolyBaseApi.BannerShown = false;
+		Polymer.PolyBaseApi.updateAccessPrivacyInfoStatus(default(Polymer.UPConstant.UPAccessPrivacyInfoStatusEnum));
+		UnityEngine.Purchasing.UnityPurchasing.ApprovesPurchases = false;
 		Directory.CreateDirectory(DataDir);
 		Application.persistentDataPath = DataDir;
 		Application.logMessageReceived += OnLog;
+	}
+
+	/// <summary>
+	/// The game as GameMain starts it, with this test's data folder.
+	/// </summary>
+	protected Host Start(string timeUrl = NoTimeServer)
+	{
+		return Host.Start(DataDir, timeUrl);
+	}
+
+	protected static bool Showing(Host host, string name)
+	{
+		try
+		{
+			host.Find(name);
+			return true;
+		}
+		catch (ArgumentException)
+		{
+			return false;
+		}
+	}
+
+	protected static string TextOf(Host host, string name)
+	{
+		return host.Find(name).GetComponentInChildren<UnityEngine.UI.Text>().text;
 	}
 
 	private void OnLog(string condition, string stackTrace, LogType type)
