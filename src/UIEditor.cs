@@ -335,6 +335,8 @@ public class UIEditor : UI_EditorBase
         if (Board.CurrentLevel == null)
             return;
 
+        UIGameResult GameResult = UISystem.GetSingleton().LoadWidget<UIGameResult>("UI/UI_GameResult");
+        GameResult.SetFinishLevel(Board.CurrentLevel, Board.CurrentLevel.RewardCoin);
     }
 
     private void OnNewLevel()

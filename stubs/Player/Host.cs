@@ -201,9 +201,44 @@ public class Host
 		return screens;
 	}
 
+	/// <summary>
+	/// One line for the object: its id and details, then, after a colon, its childless children
+	/// that show no text; its other children follow on lines of their own.
+	/// </summary>
 	private static void Describe(GameObject go, int depth, StringBuilder text)
 	{
-		text.Append(' ', depth * 2).Append(go.name).Append(" #").Append(go.GetInstanceID());
+		text.Append(' ', depth * 2);
+		Details(go, text);
+		List<GameObject> nested = new List<GameObject>();
+		string separator = ":";
+		for (int i = 0; i < go.transform.childCount; i++)
+		{
+			GameObject child = go.transform.GetChild(i).gameObject;
+			if (!child.activeSelf)
+			{
+				continue;
+			}
+			if (child.transform.childCount == 0 && child.GetComponent<Text>() == null && child.GetComponent<Selectable>() == null)
+			{
+				text.Append(separator).Append(' ');
+				Details(child, text);
+				separator = string.Empty;
+			}
+			else
+			{
+				nested.Add(child);
+			}
+		}
+		text.Append('\n');
+		foreach (GameObject child in nested)
+		{
+			Describe(child, depth + 1, text);
+		}
+	}
+
+	private static void Details(GameObject go, StringBuilder text)
+	{
+		text.Append(go.name).Append(" #").Append(go.GetInstanceID());
 		Text label = go.GetComponent<Text>();
 		if (label != null)
 		{
@@ -237,15 +272,6 @@ public class Host
 		if (selectable != null && !selectable.interactable)
 		{
 			text.Append(" (disabled)");
-		}
-		text.Append('\n');
-		for (int i = 0; i < go.transform.childCount; i++)
-		{
-			GameObject child = go.transform.GetChild(i).gameObject;
-			if (child.activeSelf)
-			{
-				Describe(child, depth + 1, text);
-			}
 		}
 	}
 }

@@ -19,6 +19,11 @@ public abstract class GameTest : IDisposable
 
 	private readonly List<string> exceptions = new List<string>();
 
+	/// <summary>
+	/// What the game logged during the test.
+	/// </summary>
+	protected readonly List<string> Logs = new List<string>();
+
 	protected GameTest()
 	{
 		Scene.Clear();
@@ -53,6 +58,37 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// The cell at x, y of the board under the named object.
+	/// </summary>
+	protected static UICell Cell(Host host, string board, int x, int y)
+	{
+		return Array.Find(host.Find(board).GetComponentsInChildren<UICell>(true), c => c.Pos.Equals(new Vector2(x, y)));
+	}
+
+	protected static void TapCell(Host host, string board, int x, int y)
+	{
+		host.Tap(Cell(host, board, x, y).gameObject.GetInstanceID().ToString());
+	}
+
+	/// <summary>
+	/// Taps every cell of the play board into the state the level's solution gives it.
+	/// </summary>
+	protected static void Solve(Host host, UIBoard board)
+	{
+		host.Wait(1f);
+		foreach (UICell cell in board.gameObject.GetComponentsInChildren<UICell>())
+		{
+			int size = board.GridSize;
+			UICell.TYPE wanted = (UICell.TYPE)board.CurrentLevel.Cells[(int)(cell.Pos.x + cell.Pos.y * size)];
+			while (cell.Type != wanted)
+			{
+				host.Tap(cell.gameObject.GetInstanceID().ToString());
+			}
+		}
+		host.Wait(1f);
+	}
+
 	protected static string TextOf(Host host, string name)
 	{
 		return host.Find(name).GetComponentInChildren<UnityEngine.UI.Text>().text;
@@ -60,6 +96,7 @@ public abstract class GameTest : IDisposable
 
 	private void OnLog(string condition, string stackTrace, LogType type)
 	{
+		Logs.Add(condition);
 		if (type == LogType.Exception)
 		{
 			exceptions.Add(condition + "\n" + stackTrace);

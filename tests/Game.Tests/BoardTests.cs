@@ -1,0 +1,70 @@
+using System.Linq;
+using jalvotia;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The board's rules on the tutorial's 4x4 level: its rows hold 1, 1, 0 and 2 tents, each column
+/// one.
+/// </summary>
+public class BoardTests : GameTest
+{
+	private static readonly int[] Solution = { 1, 1, 3, 2, 3, 2, 1, 1, 3, 1, 1, 1, 2, 3, 2, 1 };
+
+	private Host host;
+
+	private UserInfo.LevelInfo info;
+
+	/// <summary>
+	/// A play board on the UI root with the solution's trees and the given cells set over them.
+	/// </summary>
+	private UIBoardGame Board(params (int x, int y, int type)[] cells)
+	{
+		host = Start();
+		GameLevels.GameLevel level = new GameLevels.GameLevel { SquareSize = 4, Index = -1 };
+		level.Cells.AddRange(Solution);
+		info = new UserInfo.LevelInfo();
+		info.Cells.AddRange(Solution.Select(c => c == 3 ? 3 : 0));
+		foreach ((int x, int y, int type) in cells)
+		{
+			info.Cells[x + y * 4] = type;
+		}
+		GameObject go = new GameObject("board");
+		go.transform.SetParent(MonoBehaviourSingleton<UISystem>.GetSingleton().transform);
+		UIBoardGame board = go.AddComponent<UIBoardGame>();
+		board.LoadLevel(level, info);
+		host.Wait(1f);
+		return board;
+	}
+
+	private UICell.TYPE TypeAt(int x, int y)
+	{
+		return Cell(host, "board", x, y).Type;
+	}
+
+	[Fact]
+	public void NextTipFillsAZeroLineWithGrass()
+	{
+		UIBoardGame board = Board();
+		Assert.Equal(1, board.NextTip(true));
+		Assert.Equal(new[] { UICell.TYPE.TREE, UICell.TYPE.GRASS, UICell.TYPE.GRASS, UICell.TYPE.GRASS }, new[] { TypeAt(0, 2), TypeAt(1, 2), TypeAt(2, 2), TypeAt(3, 2) });
+		Assert.Equal(UICell.TYPE.BLACK, TypeAt(1, 0));
+	}
+
+	[Fact]
+	public void NextTipPutsTentsWhereALinesFreeCellsEqualItsMissingTents()
+	{
+		UIBoardGame board = Board((1, 2, 1), (2, 2, 1), (3, 2, 1), (3, 3, 1));
+		Assert.Equal(1, board.NextTip(true));
+		Assert.Equal(new[] { UICell.TYPE.TENT, UICell.TYPE.TENT }, new[] { TypeAt(0, 3), TypeAt(2, 3) });
+	}
+
+	[Fact]
+	public void NextTipReportsATentInAWrongPlace()
+	{
+		UIBoardGame board = Board((1, 0, 2));
+		Assert.Equal(0, board.NextTip(false));
+		Assert.Equal("This tent is in the wrong place.", TextOf(host, "Txt_Hint"));
+		Assert.Equal(UICell.TYPE.TENT, TypeAt(1, 0));
+	}
+}
