@@ -137,9 +137,10 @@ public class UIBoardGame : UIBoard {
 		bool finish = CheckStatus ();
 		if (LevelInfo != null) {
 			if (finish) {
-				// Once solved, every saved cell that is not a tent is stored as black.
+				// Once solved, the saved cells keep the trees and every other cell is stored as
+				// black, so a replay starts from the trees.
 				for (int i = 0; i < LevelInfo.Cells.Count; i++) {
-					if (LevelInfo.Cells [i] != (int)UICell.TYPE.TENT)
+					if (LevelInfo.Cells [i] != (int)UICell.TYPE.TREE)
 						LevelInfo.Cells [i] = (int)UICell.TYPE.BLACK;
 				}
 			}

@@ -15,7 +15,7 @@ public class Host
 	/// <summary>
 	/// The game clock's frame, in seconds.
 	/// </summary>
-	public const float FrameTime = 1f / 30f;
+	public const float FrameTime = 1f / 60f;
 
 	/// <summary>
 	/// The time each input command lets pass after it, in seconds.

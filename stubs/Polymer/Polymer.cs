@@ -55,13 +55,13 @@ namespace Polymer
 		public static void initPolyAdSDK(int mode)
 		{
 			Started = true;
-			Console.Error.WriteLine("ads: started");
+			UnityEngine.Debug.Log("ads: started");
 		}
 
 		public static void showBannerAdAtBottom(string placeId)
 		{
 			BannerShown = true;
-			Console.Error.WriteLine("ads: banner " + placeId + " at the bottom");
+			UnityEngine.Debug.Log("ads: banner " + placeId + " at the bottom");
 		}
 
 		public static void setRewardVideoLoadCallback(Action<string, string> success, Action<string, string> fail)
@@ -95,13 +95,13 @@ namespace Polymer
 
 		public static void showInterstitialAd(string placeId)
 		{
-			Console.Error.WriteLine("ads: interstitial " + placeId);
+			UnityEngine.Debug.Log("ads: interstitial " + placeId);
 			UPSDK.UPInterstitialDidCloseCallback?.Invoke(placeId, string.Empty);
 		}
 
 		public static void showRewardAd(string placeId)
 		{
-			Console.Error.WriteLine("ads: rewarded video " + placeId);
+			UnityEngine.Debug.Log("ads: rewarded video " + placeId);
 			UPSDK.UPRewardDidGivenCallback?.Invoke(placeId, string.Empty);
 		}
 	}

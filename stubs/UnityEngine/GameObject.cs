@@ -115,6 +115,10 @@ namespace UnityEngine
 			{
 				return;
 			}
+			if (go.transform is T self)
+			{
+				found.Add(self);
+			}
 			foreach (Component c in go.components)
 			{
 				if (c is T t && !c.destroyed)

@@ -81,12 +81,22 @@ public abstract class GameTest : IDisposable
 		{
 			int size = board.GridSize;
 			UICell.TYPE wanted = (UICell.TYPE)board.CurrentLevel.Cells[(int)(cell.Pos.x + cell.Pos.y * size)];
-			while (cell.Type != wanted)
+			for (int taps = 0; cell.Type != wanted; taps++)
 			{
+				Assert.True(taps < 3, "a tap does not make the cell at " + cell.Pos + " " + wanted);
 				host.Tap(cell.gameObject.GetInstanceID().ToString());
 			}
 		}
 		host.Wait(1f);
+	}
+
+	/// <summary>
+	/// The line that show prints for the object, as a player reads it.
+	/// </summary>
+	protected static string Line(Host host, GameObject go)
+	{
+		string mark = go.name + " #" + go.GetInstanceID();
+		return Array.Find(host.Show().Split('\n'), l => l.Contains(mark));
 	}
 
 	protected static string TextOf(Host host, string name)
