@@ -18,11 +18,11 @@ public class UIBoardTutorial : UIBoard {
 		LevelInfo info = new LevelInfo ();
 		info.GridSize = level.SquareSize;
 		info.LevelIndex = level.Index;
-		// With hideTent, every non-tent cell is saved as 0 and tents stay, so only the tents carry
-		// over.
+		// With hideTent, the trees stay and every other cell is saved as 0, so the board starts from
+		// its trees.
 		if (hideTent) {
 			level.Cells.ForEach (c => {
-				if (c != (int)UICell.TYPE.TENT)
+				if (c != (int)UICell.TYPE.TREE)
 					info.Cells.Add (0);
 				else
 					info.Cells.Add (c);
