@@ -113,7 +113,7 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
 		Scene.Clear();
