@@ -25,8 +25,6 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; internal set; }
-
-		public ProductType type { get; internal set; }
 	}
 
 	public class ProductMetadata
@@ -78,7 +76,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new Product { definition = new ProductDefinition { id = id, type = type }, metadata = new ProductMetadata() });
+			products.Add(new Product { definition = new ProductDefinition { id = id }, metadata = new ProductMetadata() });
 			return this;
 		}
 	}

@@ -35,11 +35,6 @@ namespace UnityEngine
 		{
 			return HashCode.Combine(x, y);
 		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x, y);
-		}
 	}
 
 	public struct Vector3 : IEquatable<Vector3>

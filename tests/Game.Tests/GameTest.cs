@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using jalvotia;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,61 @@ public abstract class GameTest : IDisposable
 		return Host.Start(DataDir, timeUrl);
 	}
 
+	protected static string Id(GameObject go)
+	{
+		return go.GetInstanceID().ToString();
+	}
+
+	protected static GameLevels.GameLevel ShippedLevel(int size, int index)
+	{
+		return MonoBehaviourSingleton<GameConfig>.GetSingleton().GameLevels.Levels.First(l => l.SquareSize == size && l.Index == index);
+	}
+
+	protected static GameUser User
+	{
+		get { return MonoBehaviourSingleton<GameUser>.GetSingleton(); }
+	}
+
+	/// <summary>
+	/// The start screen of a player with these coins and these levels (size, index) finished.
+	/// </summary>
+	protected Host StartPlaying(int coins = 0, params (int size, int index)[] finished)
+	{
+		PlayerPrefs.SetInt("FinishTutorial", 1);
+		Start();
+		User.UserInfo.Coin = coins;
+		foreach ((int size, int index) in finished)
+		{
+			User.GetLevelInfo(ShippedLevel(size, index)).IsFinished = true;
+		}
+		User.SaveData();
+		return Start();
+	}
+
+	protected static UIItemLevel Entry(Host host, int size)
+	{
+		return host.Find("Ctn_List").GetComponentsInChildren<UIItemLevel>().First(i => i.GridSize == size);
+	}
+
+	/// <summary>
+	/// The button of the level numbered n in an expanded entry.
+	/// </summary>
+	protected static GameObject LevelButton(UIItemLevel entry, int n)
+	{
+		Transform item = entry.Child["Ctn_Levels"].GetComponentsInChildren<Transform>().Where(t => t.name == "Itm_LevelSmall(Clone)").ElementAt(n - 1);
+		GameObject image = item.GetChild(0).gameObject;
+		return image.activeSelf ? image : item.GetChild(3).gameObject;
+	}
+
+	protected static UIBoardGame OpenLevel(Host host, int size, int n)
+	{
+		host.Tap("Btn_Start");
+		host.Tap(Id(Entry(host, size).Child["Btn_Head"]));
+		host.Tap(Id(LevelButton(Entry(host, size), n)));
+		host.Wait(1f);
+		return host.Find("Plh_Board").GetComponent<UIBoardGame>();
+	}
+
 	protected static bool Showing(Host host, string name)
 	{
 		try
@@ -68,7 +125,7 @@ public abstract class GameTest : IDisposable
 
 	protected static void TapCell(Host host, string board, int x, int y)
 	{
-		host.Tap(Cell(host, board, x, y).gameObject.GetInstanceID().ToString());
+		host.Tap(Id(Cell(host, board, x, y).gameObject));
 	}
 
 	/// <summary>
@@ -83,8 +140,8 @@ public abstract class GameTest : IDisposable
 			UICell.TYPE wanted = (UICell.TYPE)board.CurrentLevel.Cells[(int)(cell.Pos.x + cell.Pos.y * size)];
 			for (int taps = 0; cell.Type != wanted; taps++)
 			{
-				Assert.True(taps < 3, "a tap does not make the cell at " + cell.Pos + " " + wanted);
-				host.Tap(cell.gameObject.GetInstanceID().ToString());
+				Assert.True(taps < 3, "taps do not make a cell " + wanted);
+				host.Tap(Id(cell.gameObject));
 			}
 		}
 		host.Wait(1f);

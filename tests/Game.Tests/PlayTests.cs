@@ -10,61 +10,6 @@ using Xunit;
 /// </summary>
 public class PlayTests : GameTest
 {
-	private static string Id(GameObject go)
-	{
-		return go.GetInstanceID().ToString();
-	}
-
-	private static GameLevels.GameLevel Level(int size, int index)
-	{
-		return MonoBehaviourSingleton<GameConfig>.GetSingleton().GameLevels.Levels.First(l => l.SquareSize == size && l.Index == index);
-	}
-
-	private static GameUser User
-	{
-		get { return MonoBehaviourSingleton<GameUser>.GetSingleton(); }
-	}
-
-	/// <summary>
-	/// The start screen of a player with these coins and these levels (size, index) finished.
-	/// </summary>
-	private Host StartPlaying(int coins = 0, params (int size, int index)[] finished)
-	{
-		PlayerPrefs.SetInt("FinishTutorial", 1);
-		Start();
-		User.UserInfo.Coin = coins;
-		foreach ((int size, int index) in finished)
-		{
-			User.GetLevelInfo(Level(size, index)).IsFinished = true;
-		}
-		User.SaveData();
-		return Start();
-	}
-
-	private static UIItemLevel Entry(Host host, int size)
-	{
-		return host.Find("Ctn_List").GetComponentsInChildren<UIItemLevel>().First(i => i.GridSize == size);
-	}
-
-	/// <summary>
-	/// The button of the level numbered n in an expanded entry.
-	/// </summary>
-	private static GameObject LevelButton(UIItemLevel entry, int n)
-	{
-		Transform item = entry.Child["Ctn_Levels"].GetComponentsInChildren<Transform>().Where(t => t.name == "Itm_LevelSmall(Clone)").ElementAt(n - 1);
-		GameObject image = item.GetChild(0).gameObject;
-		return image.activeSelf ? image : item.GetChild(3).gameObject;
-	}
-
-	private static UIBoardGame OpenLevel(Host host, int size, int n)
-	{
-		host.Tap("Btn_Start");
-		host.Tap(Id(Entry(host, size).Child["Btn_Head"]));
-		host.Tap(Id(LevelButton(Entry(host, size), n)));
-		host.Wait(1f);
-		return host.Find("Plh_Board").GetComponent<UIBoardGame>();
-	}
-
 	private static UIHeadCell[] Heads(UIBoard board)
 	{
 		return board.gameObject.GetComponentsInChildren<UIHeadCell>();
@@ -97,7 +42,7 @@ public class PlayTests : GameTest
 	public void AnEntryExpandsToItsLevelsWhichOpenThePlayScreen()
 	{
 		Host host = StartPlaying(0, (5, 1));
-		User.GetLevelInfo(Level(5, 2));
+		User.GetLevelInfo(ShippedLevel(5, 2));
 		host.Tap("Btn_Start");
 		UIItemLevel entry = Entry(host, 5);
 		Assert.Equal("1/3", TextOf(host, "Txt_LevelStatus"));
@@ -125,7 +70,7 @@ public class PlayTests : GameTest
 	{
 		Host host = StartPlaying();
 		UIBoardGame board = OpenLevel(host, 5, 1);
-		GameLevels.GameLevel level = Level(5, 1);
+		GameLevels.GameLevel level = ShippedLevel(5, 1);
 		Assert.Equal("5x5", TextOf(host, "Txt_Size"));
 		foreach (UIHeadCell head in Heads(board))
 		{
@@ -172,7 +117,7 @@ public class PlayTests : GameTest
 	{
 		Host host = StartPlaying();
 		UIBoardGame board = OpenLevel(host, 5, 1);
-		int[] cells = Level(5, 1).Cells.ToArray();
+		int[] cells = ShippedLevel(5, 1).Cells.ToArray();
 		// Two tents at the corners of a rectangle move to its other corners: every count stays.
 		var swap = (from a in Enumerable.Range(0, 25) from b in Enumerable.Range(0, 25)
 					where cells[a] == 2 && cells[b] == 2 && a % 5 < b % 5 && a / 5 != b / 5
@@ -282,14 +227,10 @@ public class PlayTests : GameTest
 		Start();
 		Assert.Equal(25, User.UserInfo.Coin);
 		Assert.Equal(1, User.UserInfo.FinishLevelCount);
-		Assert.True(User.GetLevelInfo(Level(5, 1)).IsFinished && User.GetLevelInfo(Level(5, 1)).HasGotExtraBonus);
+		Assert.True(User.GetLevelInfo(ShippedLevel(5, 1)).IsFinished && User.GetLevelInfo(ShippedLevel(5, 1)).HasGotExtraBonus);
 
 		host = StartPlaying(25, (5, 1));
-		host.Tap("Btn_Start");
-		host.Tap(Id(Entry(host, 5).Child["Btn_Head"]));
-		host.Tap(Id(LevelButton(Entry(host, 5), 1)));
-		host.Wait(1f);
-		Solve(host, host.Find("Plh_Board").GetComponent<UIBoardGame>());
+		Solve(host, OpenLevel(host, 5, 1));
 		host.Wait(4f);
 		Assert.False(Showing(host, "Ctn_BaseReward"));
 		Assert.False(Showing(host, "Ctn_ExtraBonus"));

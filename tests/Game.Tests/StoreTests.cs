@@ -10,29 +10,10 @@ using Xunit;
 /// </summary>
 public class StoreTests : GameTest
 {
-	private static GameUser User
-	{
-		get { return MonoBehaviourSingleton<GameUser>.GetSingleton(); }
-	}
-
 	private static void Buy(Host host, string productId)
 	{
 		UIStoreItem item = host.Find("Ctn_List").GetComponentsInChildren<UIStoreItem>().First(i => i.Iap.ProductId == productId);
-		host.Tap(item.Child["Btn_Head"].GetInstanceID().ToString());
-	}
-
-	private static void OpenLevelOne(Host host)
-	{
-		host.Tap("Btn_Start");
-		host.Tap("Btn_Head");
-		host.Tap("Image");
-		host.Wait(1f);
-	}
-
-	private Host StartPlaying()
-	{
-		PlayerPrefs.SetInt("FinishTutorial", 1);
-		return Start();
+		host.Tap(Id(item.Child["Btn_Head"]));
 	}
 
 	[Fact]
@@ -67,7 +48,7 @@ public class StoreTests : GameTest
 		Assert.Equal("0", TextOf(host, "Txt_Coin"));
 		Assert.Equal(before, File.ReadAllBytes(save));
 		PlayerPrefs.SetInt("5,1,tips", 0);
-		OpenLevelOne(host);
+		OpenLevel(host, 5, 1);
 		before = File.ReadAllBytes(save);
 		host.Tap("Btn_noads");
 		Assert.Equal(3, Logs.Count(l => l.StartsWith("purchase failed")));
@@ -103,7 +84,7 @@ public class StoreTests : GameTest
 		UnityPurchasing.ApprovesPurchases = true;
 		PlayerPrefs.SetInt("5,1,tips", 0);
 		Host host = StartPlaying();
-		OpenLevelOne(host);
+		OpenLevel(host, 5, 1);
 		Assert.True(Showing(host, "Img_video"));
 		host.Tap("Btn_noads");
 		Assert.True(PlayerPrefs.HasKey(IAPObserver.kProductIDNonConsumable));
@@ -119,7 +100,7 @@ public class StoreTests : GameTest
 
 		host = Start();
 		Assert.True(User.HasProduct("prompt_noads"));
-		OpenLevelOne(host);
+		OpenLevel(host, 5, 1);
 		Assert.False(Showing(host, "Txt_TipsCount"));
 	}
 
@@ -129,7 +110,7 @@ public class StoreTests : GameTest
 		UnityPurchasing.ApprovesPurchases = true;
 		Host host = StartPlaying();
 		host.Tap("Btn_Start");
-		UIItemLevel six = host.Find("Ctn_List").GetComponentsInChildren<UIItemLevel>().First(i => i.GridSize == 6);
+		UIItemLevel six = Entry(host, 6);
 		Assert.True(six.IsLocked);
 		host.Tap("Btn_store");
 		Buy(host, "lb_allopen");

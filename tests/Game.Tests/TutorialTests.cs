@@ -7,11 +7,6 @@ using Xunit;
 /// </summary>
 public class TutorialTests : GameTest
 {
-	private static string Id(GameObject go)
-	{
-		return go.GetInstanceID().ToString();
-	}
-
 	private Host OpenTutorial()
 	{
 		Host host = Start();
