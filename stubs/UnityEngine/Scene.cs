@@ -98,11 +98,6 @@ namespace UnityEngine
 			destroying.Clear();
 		}
 
-		public static IList<GameObject> Roots
-		{
-			get { return roots.AsReadOnly(); }
-		}
-
 		internal static void Destroy(Object obj, float delay)
 		{
 			if (obj)
