@@ -46,7 +46,7 @@ public class UIBoardGame : UIBoard {
 			// OpList holds positions in click order, so the last entry is the most recent change
 			// to undo.
 			Vector2 pos = OpList.Last ();
-			OpList.Remove (pos);
+			OpList.RemoveAt (OpList.Count - 1);
 			UICell cell = Cells.Find (c => c.Pos.Equals (pos));
 			cell.OnUnclicked ();
 			if (LevelInfo != null) {

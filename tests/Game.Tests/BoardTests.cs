@@ -131,6 +131,12 @@ public class BoardTests : GameTest
 		board.Undo();
 		Assert.Equal(UICell.TYPE.GRASS, TypeAt(1, 0));
 		Assert.Equal(1, info.Cells[1]);
+		// A cell changed again after another takes back its last change, then the other's.
+		TapCell(host, "board", 3, 1);
+		TapCell(host, "board", 1, 0);
+		board.Undo();
+		board.Undo();
+		Assert.Equal(new[] { UICell.TYPE.GRASS, UICell.TYPE.BLACK }, new[] { TypeAt(1, 0), TypeAt(3, 1) });
 	}
 
 	[Fact]
