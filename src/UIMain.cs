@@ -211,7 +211,9 @@ public class UIMain : UI_MainBase
                     }
                     else
                     {
-                        // Without an ad, or with the no-ads product, restart at once.
+                        // Without an ad, or with the no-ads product, restart at once; no ad will
+                        // close, so the handler is cleared.
+                        Polymer.UPSDK.UPInterstitialDidCloseCallback = null;
                         SetTipsCount(2);
                         Board.Restart();
                     }                 

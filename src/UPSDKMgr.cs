@@ -46,6 +46,7 @@ public class UPSDKMgr : MonoBehaviourSingleton<UPSDKMgr>
 		// Cleared until the next load-success callback, so callers never show a video that is
 		// already used up.
 		IsRewardReady = false;
+		LoadedRewards.Clear();
 		PolyBaseApi.setRewardVideoLoadCallback(RewardVideoLoadSuccess, RewardVideoLoadFail);
 		PolyBaseApi.showRewardAd(cpCustomId);
 	}
@@ -97,7 +98,7 @@ public class UPSDKMgr : MonoBehaviourSingleton<UPSDKMgr>
 
 	private void RewardVideoLoadSuccess(string cpPlaceId, string desc)
 	{
-		// Keeps each place id only once, and never removes one, even after that video is shown.
+		// Keeps each place id only once, until a video is shown.
 		if (!string.IsNullOrEmpty(cpPlaceId) && !LoadedRewards.Contains(cpPlaceId))
 		{
 			LoadedRewards.Add(cpPlaceId);

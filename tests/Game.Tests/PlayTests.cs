@@ -201,6 +201,7 @@ public class PlayTests : GameTest
 		host.Tap("Btn_restart");
 		host.Tap("Btn_On");
 		Assert.DoesNotContain("ads: interstitial Restart", Logs);
+		Assert.Null(Polymer.UPSDK.UPInterstitialDidCloseCallback);
 		host.Tap("Btn_Setting");
 		host.Tap("Btn_return");
 		Assert.True(Showing(host, "UI/UI_LevelList"));
