@@ -80,6 +80,7 @@ public class UIEditor : UI_EditorBase
                 // result screen.
                 if (PlayerPrefs.HasKey(IAPObserver.kProductIDNonConsumable))
                 {
+                    Polymer.UPSDK.UPInterstitialDidCloseCallback = null;
                     CloseSelf();
                     UISystem.GetSingleton().LoadWidget<UIGameResult>("UI/UI_GameResult");
                 }
@@ -137,12 +138,14 @@ public class UIEditor : UI_EditorBase
     {
         if (Board.CurrentLevel != null)
         {
-            if (!Int32.TryParse(GetInputText(Txt_Index), out Board.LevelIndex))
+            int index;
+            if (!Int32.TryParse(GetInputText(Txt_Index), out index))
             {
                 UISystem.GetSingleton().popup("wrong level index");
             }
             else
             {
+                Board.LevelIndex = index;
                 Board.CurrentLevel.Index = Board.LevelIndex;
             }
 
@@ -166,10 +169,10 @@ public class UIEditor : UI_EditorBase
                 LevelGroup.UnlockCoin = uc;
             }
 
-            // Rewards are stored as a flat list of pairs, so only an even number of entries is
-            // accepted. int.Parse throws on any non-numeric entry.
+            // Rewards are stored as a flat list of pairs, so only an even number of whole-number
+            // entries is accepted.
             var arr = GetInputText(Txt_RandomReward).Split(',');
-            if (arr.Length % 2 == 0)
+            if (arr.Length % 2 == 0 && arr.All(r => Int32.TryParse(r, out _)))
             {
                 LevelGroup.RandomLevelReward.Clear();
                 foreach (var r in arr)
@@ -201,12 +204,14 @@ public class UIEditor : UI_EditorBase
 
     private void OnLoad()
     {
-        if (!Int32.TryParse(GetInputText(Txt_Size), out Board.GridSize))
+        int size;
+        if (!Int32.TryParse(GetInputText(Txt_Size), out size))
         {
             UISystem.GetSingleton().popup("wrong grid size");
             return;
         }
 
+        Board.GridSize = size;
         RefreshLevels(true);
     }
 
@@ -341,22 +346,25 @@ public class UIEditor : UI_EditorBase
 
     private void OnNewLevel()
     {
-        if (!Int32.TryParse(GetInputText(Txt_Size), out Board.GridSize))
+        int size, index;
+        if (!Int32.TryParse(GetInputText(Txt_Size), out size))
         {
             UISystem.GetSingleton().popup("wrong grid size");
             return;
         }
 
-        if (!Int32.TryParse(GetInputText(Txt_Index), out Board.LevelIndex))
+        Board.GridSize = size;
+        if (!Int32.TryParse(GetInputText(Txt_Index), out index))
         {
             UISystem.GetSingleton().popup("wrong level index");
             return;
         }
         else
         {
+            Board.LevelIndex = index;
             // A negative index skips the duplicate-index check, so several levels may share a
-            // negative index.
-            if (Board.LevelIndex >=0 && GameLevels.Find(l => l.Index == Board.LevelIndex) != null)
+            // negative index. The check looks at every level of the typed size, loaded or not.
+            if (Board.LevelIndex >=0 && GameConfig.GetSingleton().GameLevels.Levels.Find(l => l.SquareSize == Board.GridSize && l.Index == Board.LevelIndex) != null)
             {
                 UIUtil.ShowMessageBox("关卡序号重复了");
                 return;

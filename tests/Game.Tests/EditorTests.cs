@@ -54,6 +54,9 @@ public class EditorTests : GameTest
 		host.Type("Txt_Size", "six");
 		host.Tap("Btn_Load");
 		Assert.Equal("wrong grid size", TextOf(host, "UI/UI_Popup"));
+		host.Tap("Btn_Random");
+		host.Wait(1f);
+		Assert.Equal(8, Board(host).CurrentLevel.Cells.Count(c => c == 3));
 	}
 
 	[Fact]
@@ -81,6 +84,19 @@ public class EditorTests : GameTest
 		host.Tap("Btn_New");
 		Assert.Equal("wrong tree count", TextOf(host, "UI/UI_Popup"));
 		Assert.Equal(6, Levels(host).options.Count);
+
+		// The index is checked among the typed size's levels, whether or not a size was loaded.
+		host.Type("Txt_Size", "6");
+		host.Type("Txt_Index", "4");
+		host.Type("Txt_Total", "5");
+		host.Tap("Btn_New");
+		host.Wait(1f);
+		Assert.Equal(new[] { 6, 4 }, new[] { Board(host).CurrentLevel.SquareSize, Board(host).CurrentLevel.Index });
+		host = Host.Start(DataDir, NoTimeServer, true, LevelsFile);
+		host.Type("Txt_Size", "5");
+		host.Type("Txt_Index", "2");
+		host.Tap("Btn_New");
+		Assert.Equal("关卡序号重复了", TextOf(host, "Txt_content"));
 	}
 
 	[Fact]
@@ -143,6 +159,14 @@ public class EditorTests : GameTest
 		Assert.Equal(new[] { 90, 12 }, group.RandomLevelReward);
 		Assert.Equal(0, group.UnlockCoin);
 		Assert.Equal(11, saved.Levels.Count);
+
+		host.Type("Txt_RewardCoin", "44");
+		host.Type("Txt_RandomReward", "90,");
+		host.Tap("Btn_Save");
+		Assert.Contains("\"wrong random reward\"", host.Show());
+		saved = ProtobufHelper.DeSerializeProto<GameLevels>(LevelsFile);
+		Assert.Equal(44, saved.Levels[0].RewardCoin);
+		Assert.Equal(new[] { 90, 12 }, saved.Groups.First(g => g.SquareSize == 5).RandomLevelReward);
 	}
 
 	[Fact]
@@ -195,6 +219,7 @@ public class EditorTests : GameTest
 		host.Tap("Btn_On");
 		Assert.False(Showing(host, "Btn_Hint"));
 		Assert.True(Showing(host, "UI/UI_GameResult"));
+		Assert.Null(Polymer.UPSDK.UPInterstitialDidCloseCallback);
 
 		host = StartEditor(5);
 		host.Tap("Btn_Setting");
