@@ -154,10 +154,12 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 			// Date header, fall through to the parse.
 			if (www.isNetworkError)
 			{
+				www.Dispose();
 				yield return new WaitForSeconds(10f);
 				continue;
 			}
 			string headerValue = www.GetResponseHeader("Date");
+			www.Dispose();
 			DateTime dateTime = DateTime.Parse(headerValue);
 			// Ticks are 100 ns, so dividing by 10^7 gives seconds since year 1; the int cast wraps
 			// because that count is larger than int.MaxValue.

@@ -14,7 +14,7 @@ public class Lang : MonoBehaviourSingleton<Lang>
 	public void Init()
 	{
 		Debug.Log("CurrentLang:" + Application.systemLanguage);
-		CurrentLang = Application.systemLanguage.ToString().ToUpper();
+		CurrentLang = Application.systemLanguage.ToString().ToUpperInvariant();
 		TextAsset textAsset = NBAssetBundleManager.GetSingleton().LoadAsset<TextAsset>("Data/Lang");
 		texts = new PList(GameUtil.Decompress(textAsset.bytes));
 		Resources.UnloadAsset(textAsset);

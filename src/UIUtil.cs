@@ -55,7 +55,7 @@ public class UIUtil
             GameUtil.Assert(prefab != null, ("can not load asset:" + szName));
             // If the asset fails to load in a release build, null is cached and the load is
             // retried on the next call.
-            UICache.Add(szName, prefab);
+            UICache[szName] = prefab;
         }
         GameObject temp = UnityEngine.Object.Instantiate(prefab, parent) ;
 

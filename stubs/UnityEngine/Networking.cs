@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -60,6 +60,17 @@ namespace UnityEngine.Networking
 				return values.First();
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Releases the answer; the request is not read after this.
+		/// </summary>
+		public void Dispose()
+		{
+			if (response != null && response.IsCompletedSuccessfully)
+			{
+				response.Result.Dispose();
+			}
 		}
 
 		internal void Wait()

@@ -143,5 +143,10 @@ public class RulesTests : GameTest
 		Assert.Equal("Tents may not touch each other.", lang.GetText("Prompt_1"));
 		Assert.Equal("Open this board size for 30 coins?", lang.GetText("LB_UnlockLevel", "30"));
 		Assert.Equal("no such {0} key", lang.GetText("no such {0} key", "30"));
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+		lang.Init();
+		System.Globalization.CultureInfo.CurrentCulture = culture;
+		Assert.Equal("ENGLISH", lang.CurrentLang);
 	}
 }
