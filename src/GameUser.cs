@@ -90,9 +90,9 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 		info.LevelIndex = level.Index;
 		level.Cells.ForEach(delegate(int c)
 		{
-			// Only cells of value 3 are copied from the level; all others start at 0, e.g. level
+			// Only tree cells are copied from the level; all others start at 0, e.g. level
 			// cells [3,1,0,3] give [3,0,0,3].
-			if (c == 3)
+			if (c == (int)UICell.TYPE.TREE)
 			{
 				info.Cells.Add(c);
 			}
@@ -137,8 +137,8 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 	{
 		// Stored as absolute server seconds so the wait survives a restart; NextRewardTime is the
 		// same deadline on the local realtime clock.
-		UserInfo.NextRewardTime = NetTime + (int)Time.realtimeSinceStartup + 21600;
-		NextRewardTime = Time.realtimeSinceStartup + 21600f;
+		UserInfo.NextRewardTime = NetTime + (int)Time.realtimeSinceStartup + REWARD_TIME;
+		NextRewardTime = Time.realtimeSinceStartup + REWARD_TIME;
 		SaveData();
 	}
 

@@ -7,8 +7,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Board for a tents-and-trees puzzle. Cell codes seen here: 3 is a tree, 2 is a tent and 1 is open
-/// ground in generated layouts. Cells are stored row-major, so index = x + y * GridSize.
+/// Board for a tents-and-trees puzzle. Level cells hold UICell.TYPE values, and generated layouts
+/// mark open ground as GRASS. Cells are stored row-major, so index = x + y * GridSize.
 /// </summary>
 public class UIBoard : MonoBehaviour
 {
@@ -40,7 +40,7 @@ public class UIBoard : MonoBehaviour
 		LevelInfo = (info != null ? info : MonoBehaviourSingleton<GameUser>.GetSingleton().GetNewInfo(level));
 		GridSize = CurrentLevel.SquareSize;
 		LevelIndex = CurrentLevel.Index;
-		TreeCount = CurrentLevel.Cells.FindAll((int c) => c == 3).Count;
+		TreeCount = CurrentLevel.Cells.FindAll((int c) => c == (int)UICell.TYPE.TREE).Count;
 		transform.localScale = Vector3.one;
 		Cells.ForEach(delegate(UICell c)
 		{
@@ -54,12 +54,12 @@ public class UIBoard : MonoBehaviour
 		HeadCells.Clear();
 		// Half the grid span in local units, used to centre the board on the origin. For GridSize
 		// 5 this is (4 * 128) / 2 = 256, so cell x runs from -256 to 256.
-		int num = (GridSize - 1) * 128 / 2;
+		int num = (GridSize - 1) * CELL_WIDTH / 2;
 		for (int i = 0; i < GridSize; i++)
 		{
 			UIHeadCellRow uIHeadCellRow = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellRow>("UI/UI_CellText", base.transform);
 			// Column headers sit one cell above the top row, pulled down by 15.
-			uIHeadCellRow.transform.localPosition = new Vector3(i * 128 - num, num + 128 - 15);
+			uIHeadCellRow.transform.localPosition = new Vector3(i * CELL_WIDTH - num, num + CELL_WIDTH - 15);
 			uIHeadCellRow.Index = i;
 			HeadCells.Add(uIHeadCellRow);
 			int num2 = 0;
@@ -67,18 +67,18 @@ public class UIBoard : MonoBehaviour
 			{
 				// Column i sums the cells i, i + GridSize, i + 2*GridSize and so on, giving the
 				// tent count the solution places in that column.
-				num2 += ((CurrentLevel.Cells[i + j * GridSize] == 2) ? 1 : 0);
+				num2 += ((CurrentLevel.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
 			uIHeadCellRow.Count = num2;
 			num2 = 0;
 			UIHeadCellLine uIHeadCellLine = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellLine>("UI/UI_CellText", base.transform);
-			uIHeadCellLine.transform.localPosition = new Vector3(-128 - num + 15, num - i * 128);
+			uIHeadCellLine.transform.localPosition = new Vector3(-CELL_WIDTH - num + 15, num - i * CELL_WIDTH);
 			uIHeadCellLine.Index = i;
 			HeadCells.Add(uIHeadCellLine);
 			for (int k = 0; k < GridSize; k++)
 			{
 				// Row i sums the cells i*GridSize through i*GridSize + GridSize - 1.
-				num2 += ((CurrentLevel.Cells[k + i * GridSize] == 2) ? 1 : 0);
+				num2 += ((CurrentLevel.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
 			uIHeadCellLine.Count = num2;
 		}
@@ -95,7 +95,7 @@ public class UIBoard : MonoBehaviour
 			for (int m = 0; m < GridSize; m++)
 			{
 				UICell uICell = UIUtil.LoadUI("UI/UI_Cell", Vector3.zero, base.transform).AddComponent<UICell>();
-				uICell.transform.localPosition = new Vector3(m * 128 - num, num - l * 128);
+				uICell.transform.localPosition = new Vector3(m * CELL_WIDTH - num, num - l * CELL_WIDTH);
 				uICell.Type = (UICell.TYPE)cells[m + l * GridSize];
 				uICell.Pos = new Vector2(m, l);
 				uICell.SetGrass(random.Next(3));
@@ -286,9 +286,9 @@ public class UIBoard : MonoBehaviour
 		{
 			for (int i = 0; i < LevelInfo.Cells.Count; i++)
 			{
-				if (LevelInfo.Cells[i] != 3)
+				if (LevelInfo.Cells[i] != (int)UICell.TYPE.TREE)
 				{
-					LevelInfo.Cells[i] = 0;
+					LevelInfo.Cells[i] = (int)UICell.TYPE.BLACK;
 				}
 			}
 			MonoBehaviourSingleton<GameUser>.GetSingleton().SaveData();
@@ -344,7 +344,7 @@ public class UIBoard : MonoBehaviour
 		{
 			// A tent placed where the solution has none is reported as an error before any
 			// deduction is made.
-			if (CurrentLevel.Cells[(int)(item.Pos.x + item.Pos.y * (float)GridSize)] != 2)
+			if (CurrentLevel.Cells[(int)(item.Pos.x + item.Pos.y * (float)GridSize)] != (int)UICell.TYPE.TENT)
 			{
 				list.Add(item);
 			}
@@ -364,7 +364,7 @@ public class UIBoard : MonoBehaviour
 		}
 		for (int i = 0; i < Cells.Count; i++)
 		{
-			if (CurrentLevel.Cells[i] == 2 && Cells[i].Type == UICell.TYPE.GRASS)
+			if (CurrentLevel.Cells[i] == (int)UICell.TYPE.TENT && Cells[i].Type == UICell.TYPE.GRASS)
 			{
 				list.Add(Cells[i]);
 			}
@@ -697,7 +697,7 @@ public class UIBoard : MonoBehaviour
 		arr.Clear();
 		for (int i = 0; i < GridSize * GridSize; i++)
 		{
-			level.Cells[i] = 1;
+			level.Cells[i] = (int)UICell.TYPE.GRASS;
 			arr.Add(i);
 		}
 		bool result = true;
@@ -729,8 +729,8 @@ public class UIBoard : MonoBehaviour
 			{
 				num2++;
 				num = 0;
-				level.Cells[num3] = 3;
-				level.Cells[num4] = 2;
+				level.Cells[num3] = (int)UICell.TYPE.TREE;
+				level.Cells[num4] = (int)UICell.TYPE.TENT;
 				arr.Remove(num3);
 				arr.Remove(num4);
 				// Removes at least two candidate tent cells from arr, taken from the front of
@@ -758,19 +758,19 @@ public class UIBoard : MonoBehaviour
 		List<int> list = new List<int>();
 		int num = index % GridSize;
 		int num2 = index / GridSize;
-		if (num > 0 && level.Cells[index - 1] == 1)
+		if (num > 0 && level.Cells[index - 1] == (int)UICell.TYPE.GRASS)
 		{
 			list.Add(index - 1);
 		}
-		if (num2 > 0 && level.Cells[index - GridSize] == 1)
+		if (num2 > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.GRASS)
 		{
 			list.Add(index - GridSize);
 		}
-		if (num < GridSize - 1 && level.Cells[index + 1] == 1)
+		if (num < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.GRASS)
 		{
 			list.Add(index + 1);
 		}
-		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == 1)
+		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.GRASS)
 		{
 			list.Add(index + GridSize);
 		}
@@ -788,7 +788,7 @@ public class UIBoard : MonoBehaviour
 		int num3 = index;
 		for (; num2 > 0; num2--)
 		{
-			if (level.Cells[--num3] == 3)
+			if (level.Cells[--num3] == (int)UICell.TYPE.TREE)
 			{
 				num++;
 				continue;
@@ -813,7 +813,7 @@ public class UIBoard : MonoBehaviour
 		for (; i > 0; i--)
 		{
 			num3 -= GridSize;
-			if (level.Cells[num3] == 3)
+			if (level.Cells[num3] == (int)UICell.TYPE.TREE)
 			{
 				num4++;
 				continue;
@@ -825,7 +825,7 @@ public class UIBoard : MonoBehaviour
 		while (i < GridSize - 1)
 		{
 			num3 += GridSize;
-			if (level.Cells[num3] == 3)
+			if (level.Cells[num3] == (int)UICell.TYPE.TREE)
 			{
 				num4++;
 				i++;
@@ -843,35 +843,35 @@ public class UIBoard : MonoBehaviour
 	{
 		int num = index % GridSize;
 		int num2 = index / GridSize;
-		if (num > 0 && level.Cells[index - 1] == 2)
+		if (num > 0 && level.Cells[index - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num2 > 0 && level.Cells[index - GridSize] == 2)
+		if (num2 > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && level.Cells[index + 1] == 2)
+		if (num < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == 2)
+		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num > 0 && num2 > 0 && level.Cells[index - GridSize - 1] == 2)
+		if (num > 0 && num2 > 0 && level.Cells[index - GridSize - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num > 0 && num2 < GridSize - 1 && level.Cells[index + GridSize - 1] == 2)
+		if (num > 0 && num2 < GridSize - 1 && level.Cells[index + GridSize - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && num2 > 0 && level.Cells[index - GridSize + 1] == 2)
+		if (num < GridSize - 1 && num2 > 0 && level.Cells[index - GridSize + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && num2 < GridSize - 1 && level.Cells[index + GridSize + 1] == 2)
+		if (num < GridSize - 1 && num2 < GridSize - 1 && level.Cells[index + GridSize + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
@@ -891,7 +891,7 @@ public class UIBoard : MonoBehaviour
 			int num3 = 0;
 			for (int j = 0; j < GridSize; j++)
 			{
-				num3 += ((level.Cells[i + j * GridSize] == 2) ? 1 : 0);
+				num3 += ((level.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
 			num = Math.Max(num, num3);
 			if (num3 == 0)
@@ -901,7 +901,7 @@ public class UIBoard : MonoBehaviour
 			num3 = 0;
 			for (int k = 0; k < GridSize; k++)
 			{
-				num3 += ((level.Cells[k + i * GridSize] == 2) ? 1 : 0);
+				num3 += ((level.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
 			num = Math.Max(num, num3);
 			if (num3 == 0)
