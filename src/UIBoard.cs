@@ -54,33 +54,33 @@ public class UIBoard : MonoBehaviour
 		HeadCells.Clear();
 		// Half the grid span in local units, used to centre the board on the origin. For GridSize
 		// 5 this is (4 * 128) / 2 = 256, so cell x runs from -256 to 256.
-		int num = (GridSize - 1) * CELL_WIDTH / 2;
+		int halfSpan = (GridSize - 1) * CELL_WIDTH / 2;
 		for (int i = 0; i < GridSize; i++)
 		{
-			UIHeadCellRow uIHeadCellRow = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellRow>("UI/UI_CellText", base.transform);
+			UIHeadCellRow headCellRow = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellRow>("UI/UI_CellText", transform);
 			// Column headers sit one cell above the top row, pulled down by 15.
-			uIHeadCellRow.transform.localPosition = new Vector3(i * CELL_WIDTH - num, num + CELL_WIDTH - 15);
-			uIHeadCellRow.Index = i;
-			HeadCells.Add(uIHeadCellRow);
-			int num2 = 0;
+			headCellRow.transform.localPosition = new Vector3(i * CELL_WIDTH - halfSpan, halfSpan + CELL_WIDTH - 15);
+			headCellRow.Index = i;
+			HeadCells.Add(headCellRow);
+			int tentCount = 0;
 			for (int j = 0; j < GridSize; j++)
 			{
 				// Column i sums the cells i, i + GridSize, i + 2*GridSize and so on, giving the
 				// tent count the solution places in that column.
-				num2 += ((CurrentLevel.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
+				tentCount += ((CurrentLevel.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
-			uIHeadCellRow.Count = num2;
-			num2 = 0;
-			UIHeadCellLine uIHeadCellLine = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellLine>("UI/UI_CellText", base.transform);
-			uIHeadCellLine.transform.localPosition = new Vector3(-CELL_WIDTH - num + 15, num - i * CELL_WIDTH);
-			uIHeadCellLine.Index = i;
-			HeadCells.Add(uIHeadCellLine);
+			headCellRow.Count = tentCount;
+			tentCount = 0;
+			UIHeadCellLine headCellLine = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHeadCellLine>("UI/UI_CellText", transform);
+			headCellLine.transform.localPosition = new Vector3(-CELL_WIDTH - halfSpan + 15, halfSpan - i * CELL_WIDTH);
+			headCellLine.Index = i;
+			HeadCells.Add(headCellLine);
 			for (int k = 0; k < GridSize; k++)
 			{
 				// Row i sums the cells i*GridSize through i*GridSize + GridSize - 1.
-				num2 += ((CurrentLevel.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
+				tentCount += ((CurrentLevel.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
-			uIHeadCellLine.Count = num2;
+			headCellLine.Count = tentCount;
 		}
 		// The solution fixes the header counts, while the cells are built from saved progress when
 		// a LevelInfo is present.
@@ -90,24 +90,24 @@ public class UIBoard : MonoBehaviour
 			cells = LevelInfo.Cells;
 		}
 		System.Random random = new System.Random();
-		for (int l = 0; l < GridSize; l++)
+		for (int y = 0; y < GridSize; y++)
 		{
-			for (int m = 0; m < GridSize; m++)
+			for (int x = 0; x < GridSize; x++)
 			{
-				UICell uICell = UIUtil.LoadUI("UI/UI_Cell", Vector3.zero, base.transform).AddComponent<UICell>();
-				uICell.transform.localPosition = new Vector3(m * CELL_WIDTH - num, num - l * CELL_WIDTH);
-				uICell.Type = (UICell.TYPE)cells[m + l * GridSize];
-				uICell.Pos = new Vector2(m, l);
-				uICell.SetGrass(random.Next(3));
-				Cells.Add(uICell);
-				IUIEventTriggerListener.Get(uICell.gameObject).onClick = OnClickCell;
+				UICell cell = UIUtil.LoadUI("UI/UI_Cell", Vector3.zero, transform).AddComponent<UICell>();
+				cell.transform.localPosition = new Vector3(x * CELL_WIDTH - halfSpan, halfSpan - y * CELL_WIDTH);
+				cell.Type = (UICell.TYPE)cells[x + y * GridSize];
+				cell.Pos = new Vector2(x, y);
+				cell.SetGrass(random.Next(3));
+				Cells.Add(cell);
+				IUIEventTriggerListener.Get(cell.gameObject).onClick = OnClickCell;
 			}
 		}
 		RefreshStatus();
 		// Boards up to 5 cells wide keep scale 1, and larger ones shrink to fit the same space.
 		// For GridSize 8 the scale is 5/8 = 0.625.
-		float num3 = 5f / (float)Math.Max(5, GridSize);
-		transform.localScale = new Vector3(num3, num3, num3);
+		float scale = 5f / Math.Max(5, GridSize);
+		transform.localScale = new Vector3(scale, scale, scale);
 	}
 
 	public UICell GetCell(Vector2 pos)
@@ -136,7 +136,7 @@ public class UIBoard : MonoBehaviour
 		{
 			return UIHeadCell.STATUS.DEFAULT;
 		}
-		return (!list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count.Equals(headCell.Count)) ? UIHeadCell.STATUS.WRONG : UIHeadCell.STATUS.COMPLETE;
+		return list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count == headCell.Count ? UIHeadCell.STATUS.COMPLETE : UIHeadCell.STATUS.WRONG;
 	}
 
 	/// <summary>
@@ -153,46 +153,38 @@ public class UIBoard : MonoBehaviour
 		{
 			c.RelatedIndex = -1;
 		});
-		int num;
+		int linkCount;
 		do
 		{
-			num = 0;
-			List<UICell> list = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TENT && c.RelatedIndex < 0);
-			using (List<UICell>.Enumerator enumerator = list.GetEnumerator())
+			linkCount = 0;
+			List<UICell> freeTents = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TENT && c.RelatedIndex < 0);
+			foreach (UICell tent in freeTents)
 			{
-				while (enumerator.MoveNext())
+				// GetDistance of 1 is taken here as orthogonal adjacency, which matches the
+				// tree neighbours found by GetPossibleTents.
+				List<UICell> trees = Cells.FindAll((UICell c) => c.GetDistance(tent) == 1 && c.Type == UICell.TYPE.TREE && c.RelatedIndex < 0);
+				if (trees.Count == 1)
 				{
-					UICell tent = enumerator.Current;
-					// GetDistance of 1 is taken here as orthogonal adjacency, which matches the
-					// tree neighbours found by GetPossibleTents.
-					List<UICell> list2 = Cells.FindAll((UICell c) => c.GetDistance(tent) == 1 && c.Type == UICell.TYPE.TREE && c.RelatedIndex < 0);
-					if (list2.Count == 1)
-					{
-						num++;
-						list2[0].RelatedIndex = Cells.IndexOf(tent);
-						tent.RelatedIndex = Cells.IndexOf(list2[0]);
-					}
+					linkCount++;
+					trees[0].RelatedIndex = Cells.IndexOf(tent);
+					tent.RelatedIndex = Cells.IndexOf(trees[0]);
 				}
 			}
-			List<UICell> list3 = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE && c.RelatedIndex < 0);
-			using (List<UICell>.Enumerator enumerator2 = list3.GetEnumerator())
+			List<UICell> freeTrees = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE && c.RelatedIndex < 0);
+			foreach (UICell tree in freeTrees)
 			{
-				while (enumerator2.MoveNext())
+				List<UICell> tents = Cells.FindAll((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.TENT && c.RelatedIndex < 0);
+				// A tree is only paired from its side when none of its orthogonal neighbours
+				// is still BLACK, since an unset neighbour could still become its tent.
+				if (tents.Count == 1 && Cells.Find((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.BLACK) == null)
 				{
-					UICell tree = enumerator2.Current;
-					List<UICell> list4 = Cells.FindAll((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.TENT && c.RelatedIndex < 0);
-					// A tree is only paired from its side when none of its orthogonal neighbours
-					// is still BLACK, since an unset neighbour could still become its tent.
-					if (list4.Count == 1 && Cells.Find((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.BLACK) == null)
-					{
-						num++;
-						list4[0].RelatedIndex = Cells.IndexOf(tree);
-						tree.RelatedIndex = Cells.IndexOf(list4[0]);
-					}
+					linkCount++;
+					tents[0].RelatedIndex = Cells.IndexOf(tree);
+					tree.RelatedIndex = Cells.IndexOf(tents[0]);
 				}
 			}
 		}
-		while (num != 0);
+		while (linkCount != 0);
 	}
 
 	/// <summary>
@@ -303,55 +295,47 @@ public class UIBoard : MonoBehaviour
 	/// </summary>
 	public int NextTip(bool isTest = false)
 	{
-		List<UICell> list = new List<UICell>();
-		List<UICell> list2 = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TENT);
-		using (List<UICell>.Enumerator enumerator = list2.GetEnumerator())
+		List<UICell> hintCells = new List<UICell>();
+		List<UICell> tents = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TENT);
+		foreach (UICell tent in tents)
 		{
-			while (enumerator.MoveNext())
+			// A tent is flagged when another tent is orthogonally adjacent to it. The tent
+			// also appears in tents at distance 0, so it does not match itself.
+			if (tents.FindAll((UICell t) => t.GetDistance(tent) == 1).Count > 0)
 			{
-				UICell tent = enumerator.Current;
-				// A tent is flagged when another tent is orthogonally adjacent to it. The tent
-				// also appears in list2 at distance 0, so it does not match itself.
-				if (list2.FindAll((UICell t) => t.GetDistance(tent) == 1).Count > 0)
-				{
-					list.Add(tent);
-				}
+				hintCells.Add(tent);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_1", false);
+			ShowHint(hintCells, null, null, "Prompt_1", false);
 			return 0;
 		}
-		using (List<UICell>.Enumerator enumerator2 = list2.GetEnumerator())
+		foreach (UICell tent in tents)
 		{
-			while (enumerator2.MoveNext())
+			if (Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE && c.GetDistance(tent) == 1).Count == 0)
 			{
-				UICell tent2 = enumerator2.Current;
-				if (Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE && c.GetDistance(tent2) == 1).Count == 0)
-				{
-					list.Add(tent2);
-				}
+				hintCells.Add(tent);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_2", false);
+			ShowHint(hintCells, null, null, "Prompt_2", false);
 			return 0;
 		}
-		List<UICell> list3 = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE);
-		foreach (UICell item in list2)
+		List<UICell> trees = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.TREE);
+		foreach (UICell tent in tents)
 		{
 			// A tent placed where the solution has none is reported as an error before any
 			// deduction is made.
-			if (CurrentLevel.Cells[(int)(item.Pos.x + item.Pos.y * (float)GridSize)] != (int)UICell.TYPE.TENT)
+			if (CurrentLevel.Cells[(int)(tent.Pos.x + tent.Pos.y * GridSize)] != (int)UICell.TYPE.TENT)
 			{
-				list.Add(item);
+				hintCells.Add(tent);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_5", false);
+			ShowHint(hintCells, null, null, "Prompt_5", false);
 			return 0;
 		}
 		foreach (UIHeadCell headCell in HeadCells)
@@ -366,195 +350,179 @@ public class UIBoard : MonoBehaviour
 		{
 			if (CurrentLevel.Cells[i] == (int)UICell.TYPE.TENT && Cells[i].Type == UICell.TYPE.GRASS)
 			{
-				list.Add(Cells[i]);
+				hintCells.Add(Cells[i]);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(null, null, list, "Prompt_7", false);
+			ShowHint(null, null, hintCells, "Prompt_7", false);
 			return 0;
 		}
 		foreach (UIHeadCell head in HeadCells)
 		{
 			// A line whose count is 0 can only hold grass, so all of its BLACK cells are offered
 			// as grass.
-			list = Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.BLACK);
-			if (head.Count == 0 && list.Count > 0)
+			hintCells = Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.BLACK);
+			if (head.Count == 0 && hintCells.Count > 0)
 			{
-				ShowHint(list, head, null, "Prompt_8", isTest);
+				ShowHint(hintCells, head, null, "Prompt_8", isTest);
 				return 1;
 			}
 		}
-		list.Clear();
+		hintCells.Clear();
 		List<UIHeadCell> headCells = HeadCells.FindAll((UIHeadCell h) => !h.HideCount);
-		foreach (UIHeadCell head2 in headCells)
+		foreach (UIHeadCell head in headCells)
 		{
-			int num = head2.Count - Cells.FindAll((UICell c) => head2.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
-			list = Cells.FindAll((UICell c) => head2.IsIn(c) && c.Type == UICell.TYPE.BLACK);
+			int tentsLeft = head.Count - Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
+			hintCells = Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.BLACK);
 			// When the tents still needed equal the BLACK cells left in the line, every one of
 			// those cells must be a tent.
-			if (num > 0 && num == list.Count)
+			if (tentsLeft > 0 && tentsLeft == hintCells.Count)
 			{
-				ShowHint(null, head2, list, "Prompt_9", isTest);
+				ShowHint(null, head, hintCells, "Prompt_9", isTest);
 				return 1;
 			}
 		}
-		list.Clear();
-		using (List<UICell>.Enumerator enumerator3 = list3.GetEnumerator())
+		hintCells.Clear();
+		foreach (UICell tree in trees)
 		{
-			while (enumerator3.MoveNext())
+			if (tree.RelatedIndex >= 0)
 			{
-				UICell tree2 = enumerator3.Current;
-				if (tree2.RelatedIndex >= 0)
+				continue;
+			}
+			List<UICell> neighbors = Cells.FindAll((UICell c) => c.GetDistance(tree) == 1);
+			List<UICell> blackNeighbors = neighbors.FindAll((UICell c) => c.Type == UICell.TYPE.BLACK);
+			// An unpaired tree with no free tent next to it and exactly one BLACK neighbour
+			// must take its tent there.
+			if (neighbors.Find((UICell c) => c.Type == UICell.TYPE.TENT && c.RelatedIndex == -1) == null && blackNeighbors.Count == 1)
+			{
+				hintCells.Add(blackNeighbors[0]);
+				ShowHint(null, null, hintCells, "Prompt_10", isTest);
+				if (!isTest)
 				{
-					continue;
+					tree.ShowHighlight(true);
 				}
-				List<UICell> list4 = Cells.FindAll((UICell c) => c.GetDistance(tree2) == 1);
-				List<UICell> list5 = list4.FindAll((UICell c) => c.Type == UICell.TYPE.BLACK);
-				// An unpaired tree with no free tent next to it and exactly one BLACK neighbour
-				// must take its tent there.
-				if (list4.Find((UICell c) => c.Type == UICell.TYPE.TENT && c.RelatedIndex == -1) == null && list5.Count == 1)
-				{
-					list.Add(list5[0]);
-					ShowHint(null, null, list, "Prompt_10", isTest);
-					if (!isTest)
-					{
-						tree2.ShowHighlight(true);
-					}
-					return 1;
-				}
+				return 1;
 			}
 		}
-		foreach (UIHeadCell head3 in headCells)
+		foreach (UIHeadCell head in headCells)
 		{
-			int num2 = head3.Count - Cells.FindAll((UICell c) => head3.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
-			List<List<UICell>> groups = GetGroups(Cells.FindAll(head3.IsIn));
+			int tentsLeft = head.Count - Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
+			List<List<UICell>> groups = GetGroups(Cells.FindAll(head.IsIn));
 			// Within a line, a run of three adjacent BLACK cells holds at most two tents, on its
 			// ends. When the runs of one or two cells give one tent each and exactly two are still
 			// needed, the two ends of the three-cell run must be tents.
-			if (groups.Find((List<UICell> g) => g.Count > 3) == null && groups.FindAll((List<UICell> g) => g.Count == 3).Count == 1 && num2 - groups.FindAll((List<UICell> g) => g.Count < 3).Count == 2)
+			if (groups.Find((List<UICell> g) => g.Count > 3) == null && groups.FindAll((List<UICell> g) => g.Count == 3).Count == 1 && tentsLeft - groups.FindAll((List<UICell> g) => g.Count < 3).Count == 2)
 			{
-				List<UICell> list6 = groups.Find((List<UICell> g) => g.Count == 3);
-				list.Add(list6[0]);
-				list.Add(list6[2]);
-				ShowHint(null, null, list, "Prompt_11", isTest);
+				List<UICell> three = groups.Find((List<UICell> g) => g.Count == 3);
+				hintCells.Add(three[0]);
+				hintCells.Add(three[2]);
+				ShowHint(null, null, hintCells, "Prompt_11", isTest);
 				return 4;
 			}
 		}
-		List<UICell> blacks2 = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.BLACK);
-		using (List<UICell>.Enumerator enumerator6 = blacks2.GetEnumerator())
+		List<UICell> blacks = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.BLACK);
+		foreach (UICell black in blacks)
 		{
-			while (enumerator6.MoveNext())
+			if (Cells.FindAll((UICell c) => c.GetDistance(black) == 1 && c.Type == UICell.TYPE.TREE).Count == 0)
 			{
-				UICell black3 = enumerator6.Current;
-				if (Cells.FindAll((UICell c) => c.GetDistance(black3) == 1 && c.Type == UICell.TYPE.TREE).Count == 0)
-				{
-					list.Add(black3);
-				}
+				hintCells.Add(black);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_12", isTest);
+			ShowHint(hintCells, null, null, "Prompt_12", isTest);
 			return 1;
 		}
-		foreach (UIHeadCell head4 in headCells)
+		foreach (UIHeadCell head in headCells)
 		{
-			int num3 = head4.Count - Cells.FindAll((UICell c) => head4.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
-			list = Cells.FindAll((UICell c) => head4.IsIn(c) && c.Type == UICell.TYPE.BLACK);
-			if (num3 == 0 && list.Count > 0)
+			int tentsLeft = head.Count - Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
+			hintCells = Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.BLACK);
+			if (tentsLeft == 0 && hintCells.Count > 0)
 			{
-				ShowHint(list, head4, null, "Prompt_13", isTest);
+				ShowHint(hintCells, head, null, "Prompt_13", isTest);
 				return 1;
 			}
 		}
-		list.Clear();
-		using (List<UICell>.Enumerator enumerator8 = list2.GetEnumerator())
+		hintCells.Clear();
+		foreach (UICell tent in tents)
 		{
-			while (enumerator8.MoveNext())
+			// GetSquareDistance of 1 covers the eight surrounding cells, because tents may not
+			// touch even diagonally.
+			hintCells = Cells.FindAll((UICell c) => c.GetSquareDistance(tent) == 1 && c.Type == UICell.TYPE.BLACK);
+			if (hintCells.Count > 0)
 			{
-				UICell tent3 = enumerator8.Current;
-				// GetSquareDistance of 1 covers the eight surrounding cells, because tents may not
-				// touch even diagonally.
-				list = Cells.FindAll((UICell c) => c.GetSquareDistance(tent3) == 1 && c.Type == UICell.TYPE.BLACK);
-				if (list.Count > 0)
-				{
-					ShowHint(list, null, null, "Prompt_14", isTest);
-					return 1;
-				}
+				ShowHint(hintCells, null, null, "Prompt_14", isTest);
+				return 1;
 			}
 		}
-		list.Clear();
-		using (List<UICell>.Enumerator enumerator9 = blacks2.GetEnumerator())
+		hintCells.Clear();
+		foreach (UICell black in blacks)
 		{
-			while (enumerator9.MoveNext())
+			List<UICell> adjacentTrees = Cells.FindAll((UICell c) => c.GetDistance(black) == 1 && c.Type == UICell.TYPE.TREE);
+			// A BLACK cell whose adjacent trees are all paired already cannot hold a tent.
+			if (adjacentTrees.Count > 0 && adjacentTrees.Find((UICell c) => c.RelatedIndex < 0) == null)
 			{
-				UICell black2 = enumerator9.Current;
-				List<UICell> list7 = Cells.FindAll((UICell c) => c.GetDistance(black2) == 1 && c.Type == UICell.TYPE.TREE);
-				// A BLACK cell whose adjacent trees are all paired already cannot hold a tent.
-				if (list7.Count > 0 && list7.Find((UICell c) => c.RelatedIndex < 0) == null)
-				{
-					list.Add(black2);
-				}
+				hintCells.Add(black);
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_15", isTest);
+			ShowHint(hintCells, null, null, "Prompt_15", isTest);
 			return 1;
 		}
-		foreach (UIHeadCell head5 in headCells)
+		foreach (UIHeadCell head in headCells)
 		{
-			int num4 = head5.Count - Cells.FindAll((UICell c) => head5.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
-			List<List<UICell>> groups2 = GetGroups(Cells.FindAll(head5.IsIn));
-			List<List<UICell>> singleGroups = groups2.FindAll((List<UICell> g) => g.Count == 1);
+			int tentsLeft = head.Count - Cells.FindAll((UICell c) => head.IsIn(c) && c.Type == UICell.TYPE.TENT).Count;
+			List<List<UICell>> groups = GetGroups(Cells.FindAll(head.IsIn));
+			List<List<UICell>> singleGroups = groups.FindAll((List<UICell> g) => g.Count == 1);
 			// Each BLACK run of one or two cells holds at most one tent. When the tents still
 			// needed equal the number of runs, every single-cell run must be a tent.
-			if (num4 <= 0 || singleGroups.Count <= 0 || groups2.Find((List<UICell> g) => g.Count > 2) != null || num4 - singleGroups.Count != groups2.FindAll((List<UICell> g) => g.Count != 1).Count)
+			if (tentsLeft <= 0 || singleGroups.Count <= 0 || groups.Find((List<UICell> g) => g.Count > 2) != null || tentsLeft - singleGroups.Count != groups.FindAll((List<UICell> g) => g.Count != 1).Count)
 			{
 				continue;
 			}
 			singleGroups.ForEach(delegate(List<UICell> g)
 			{
-				list.Add(g[0]);
+				hintCells.Add(g[0]);
 			});
-			ShowHint(null, head5, list, "Prompt_16", isTest);
+			ShowHint(null, head, hintCells, "Prompt_16", isTest);
 			return 2;
 		}
 		headCells.ForEach(delegate(UIHeadCell l)
 		{
-			CheckGroup17(l, list);
+			CheckGroup17(l, hintCells);
 		});
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_17", isTest);
+			ShowHint(hintCells, null, null, "Prompt_17", isTest);
 			return 4;
 		}
-		foreach (UICell tree in list3)
+		foreach (UICell tree in trees)
 		{
 			if (Cells.Find((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.TENT) != null)
 			{
 				continue;
 			}
-			List<UICell> list8 = Cells.FindAll((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.BLACK);
+			List<UICell> blackNeighbors = Cells.FindAll((UICell c) => c.GetDistance(tree) == 1 && c.Type == UICell.TYPE.BLACK);
 			// An untented tree with exactly two BLACK neighbours on perpendicular sides forces a
 			// tent beside one of them. The diagonal cell touching both candidates then becomes
 			// grass.
-			if (list8.Count == 2 && list8[0].Pos.x != list8[1].Pos.x && list8[0].Pos.y != list8[1].Pos.y)
+			if (blackNeighbors.Count == 2 && blackNeighbors[0].Pos.x != blackNeighbors[1].Pos.x && blackNeighbors[0].Pos.y != blackNeighbors[1].Pos.y)
 			{
-				int index = (int)((tree.Pos.y == list8[0].Pos.y) ? list8[0].Pos.x : list8[1].Pos.x);
-				int index2 = (int)((tree.Pos.x == list8[0].Pos.x) ? list8[0].Pos.y : list8[1].Pos.y);
-				Vector2 pos = new Vector2(index, index2);
-				UICell uICell = Cells.Find((UICell c) => c.Pos.Equals(pos));
-				if (uICell.Type == UICell.TYPE.BLACK)
+				int x = (int)((tree.Pos.y == blackNeighbors[0].Pos.y) ? blackNeighbors[0].Pos.x : blackNeighbors[1].Pos.x);
+				int y = (int)((tree.Pos.x == blackNeighbors[0].Pos.x) ? blackNeighbors[0].Pos.y : blackNeighbors[1].Pos.y);
+				Vector2 pos = new Vector2(x, y);
+				UICell corner = Cells.Find((UICell c) => c.Pos.Equals(pos));
+				if (corner.Type == UICell.TYPE.BLACK)
 				{
-					list.Add(uICell);
+					hintCells.Add(corner);
 				}
 			}
 		}
-		if (list.Count > 0)
+		if (hintCells.Count > 0)
 		{
-			ShowHint(list, null, null, "Prompt_18", isTest);
+			ShowHint(hintCells, null, null, "Prompt_18", isTest);
 			return 2;
 		}
 		Debug.Log("no hint found!");
@@ -568,11 +536,11 @@ public class UIBoard : MonoBehaviour
 	private void CheckGroup17(UIHeadCell head, List<UICell> result)
 	{
 		List<UICell> list = Cells.FindAll(head.IsIn);
-		int num = head.Count - list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count;
+		int tentsLeft = head.Count - list.FindAll((UICell c) => c.Type == UICell.TYPE.TENT).Count;
 		List<List<UICell>> groups = GetGroups(list);
 		// With one more run than tents needed, two single cells two apart may share a tent. Their
 		// common neighbours then touch any tent placed in either of them.
-		if (groups.Find((List<UICell> g) => g.Count > 2) == null && groups.Count - num == 1)
+		if (groups.Find((List<UICell> g) => g.Count > 2) == null && groups.Count - tentsLeft == 1)
 		{
 			for (int i = 0; i < groups.Count - 1; i++)
 			{
@@ -583,7 +551,7 @@ public class UIBoard : MonoBehaviour
 				}
 			}
 		}
-		else if (groups.Find((List<UICell> g) => g.Count > 2) == null && groups.Count == num)
+		else if (groups.Find((List<UICell> g) => g.Count > 2) == null && groups.Count == tentsLeft)
 		{
 			for (int j = 0; j < groups.Count; j++)
 			{
@@ -593,7 +561,7 @@ public class UIBoard : MonoBehaviour
 				}
 			}
 		}
-		if (groups.Find((List<UICell> g) => g.Count > 3) == null && groups.FindAll((List<UICell> g) => g.Count == 3).Count == 1 && num - groups.FindAll((List<UICell> g) => g.Count <= 2).Count == 1)
+		if (groups.Find((List<UICell> g) => g.Count > 3) == null && groups.FindAll((List<UICell> g) => g.Count == 3).Count == 1 && tentsLeft - groups.FindAll((List<UICell> g) => g.Count <= 2).Count == 1)
 		{
 			List<UICell> three = groups.Find((List<UICell> g) => g.Count == 3);
 			List<UICell> cells = Cells.FindAll((UICell c) => c.Type == UICell.TYPE.BLACK && c.GetSquareDistance(three[0]) == 1 && c.GetSquareDistance(three[1]) == 1 && c.GetSquareDistance(three[2]) == 1);
@@ -650,9 +618,9 @@ public class UIBoard : MonoBehaviour
 		{
 			headCell.Show("Img_Highlight", true);
 		}
-		UIHint uIHint = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHint>("UI/UI_Hint", string.Empty);
-		uIHint.SetText("Txt_Hint", hintText);
-		uIHint.Show("Plh_Bottom", false);
+		UIHint hint = MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIHint>("UI/UI_Hint", string.Empty);
+		hint.SetText("Txt_Hint", hintText);
+		hint.Show("Plh_Bottom", false);
 	}
 
 	/// <summary>
@@ -661,25 +629,25 @@ public class UIBoard : MonoBehaviour
 	/// </summary>
 	private List<List<UICell>> GetGroups(List<UICell> cells)
 	{
-		List<List<UICell>> list = new List<List<UICell>>();
-		List<UICell> list2 = null;
+		List<List<UICell>> groups = new List<List<UICell>>();
+		List<UICell> group = null;
 		foreach (UICell cell in cells)
 		{
 			if (cell.Type == UICell.TYPE.BLACK)
 			{
-				if (list2 == null)
+				if (group == null)
 				{
-					list2 = new List<UICell>();
-					list.Add(list2);
+					group = new List<UICell>();
+					groups.Add(group);
 				}
-				list2.Add(cell);
+				group.Add(cell);
 			}
 			else
 			{
-				list2 = null;
+				group = null;
 			}
 		}
-		return list;
+		return groups;
 	}
 
 	private List<UICell> GetCommonNeighbors(UICell first, UICell second)
@@ -701,42 +669,42 @@ public class UIBoard : MonoBehaviour
 			arr.Add(i);
 		}
 		bool result = true;
-		int num = 0;
-		int num2 = 0;
-		while (num2 < TreeCount)
+		int attempts = 0;
+		int placed = 0;
+		while (placed < TreeCount)
 		{
-			num++;
-			if (num > 1000)
+			attempts++;
+			if (attempts > 1000)
 			{
 				result = false;
 				break;
 			}
-			int num3 = arr[rnd.Next(arr.Count)];
-			int neighborCount = GetNeighborCount(num3, level);
+			int tree = arr[rnd.Next(arr.Count)];
+			int neighborCount = GetNeighborCount(tree, level);
 			// Skips cells that would extend an unbroken line of trees past three.
 			if (neighborCount > 3)
 			{
 				continue;
 			}
-			List<int> possibleTents = GetPossibleTents(num3, level);
+			List<int> possibleTents = GetPossibleTents(tree, level);
 			// A tree needs at least two open neighbours to be placed.
 			if (possibleTents.Count < 2)
 			{
 				continue;
 			}
-			int num4 = possibleTents[rnd.Next(possibleTents.Count)];
-			if (CanPutTent(num4, level))
+			int tent = possibleTents[rnd.Next(possibleTents.Count)];
+			if (CanPutTent(tent, level))
 			{
-				num2++;
-				num = 0;
-				level.Cells[num3] = (int)UICell.TYPE.TREE;
-				level.Cells[num4] = (int)UICell.TYPE.TENT;
-				arr.Remove(num3);
-				arr.Remove(num4);
+				placed++;
+				attempts = 0;
+				level.Cells[tree] = (int)UICell.TYPE.TREE;
+				level.Cells[tent] = (int)UICell.TYPE.TENT;
+				arr.Remove(tree);
+				arr.Remove(tent);
 				// Removes at least two candidate tent cells from arr, taken from the front of
 				// possibleTents. This keeps later trees away from this one.
-				int val = Math.Max(2, rnd.Next(possibleTents.Count));
-				for (int i = 0; i < val; i++)
+				int removeCount = Math.Max(2, rnd.Next(possibleTents.Count));
+				for (int i = 0; i < removeCount; i++)
 				{
 					arr.Remove(possibleTents[i]);
 				}
@@ -755,26 +723,26 @@ public class UIBoard : MonoBehaviour
 
 	private List<int> GetPossibleTents(int index, GameLevel level)
 	{
-		List<int> list = new List<int>();
-		int num = index % GridSize;
-		int num2 = index / GridSize;
-		if (num > 0 && level.Cells[index - 1] == (int)UICell.TYPE.GRASS)
+		List<int> tents = new List<int>();
+		int x = index % GridSize;
+		int y = index / GridSize;
+		if (x > 0 && level.Cells[index - 1] == (int)UICell.TYPE.GRASS)
 		{
-			list.Add(index - 1);
+			tents.Add(index - 1);
 		}
-		if (num2 > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.GRASS)
+		if (y > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.GRASS)
 		{
-			list.Add(index - GridSize);
+			tents.Add(index - GridSize);
 		}
-		if (num < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.GRASS)
+		if (x < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.GRASS)
 		{
-			list.Add(index + 1);
+			tents.Add(index + 1);
 		}
-		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.GRASS)
+		if (y < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.GRASS)
 		{
-			list.Add(index + GridSize);
+			tents.Add(index + GridSize);
 		}
-		return list;
+		return tents;
 	}
 
 	/// <summary>
@@ -783,57 +751,57 @@ public class UIBoard : MonoBehaviour
 	/// </summary>
 	private int GetNeighborCount(int index, GameLevel level)
 	{
-		int num = 0;
-		int num2 = index % GridSize;
-		int num3 = index;
-		for (; num2 > 0; num2--)
+		int rowRun = 0;
+		int x = index % GridSize;
+		int cell = index;
+		for (; x > 0; x--)
 		{
-			if (level.Cells[--num3] == (int)UICell.TYPE.TREE)
+			if (level.Cells[--cell] == (int)UICell.TYPE.TREE)
 			{
-				num++;
+				rowRun++;
 				continue;
 			}
 			break;
 		}
-		num2 = index % GridSize;
-		num3 = index;
-		while (num2 < GridSize - 1)
+		x = index % GridSize;
+		cell = index;
+		while (x < GridSize - 1)
 		{
-			if (level.Cells[++num3] == 3)
+			if (level.Cells[++cell] == (int)UICell.TYPE.TREE)
 			{
-				num++;
-				num2++;
+				rowRun++;
+				x++;
 				continue;
 			}
 			break;
 		}
-		int num4 = 0;
-		int i = index / GridSize;
-		num3 = index;
-		for (; i > 0; i--)
+		int columnRun = 0;
+		int y = index / GridSize;
+		cell = index;
+		for (; y > 0; y--)
 		{
-			num3 -= GridSize;
-			if (level.Cells[num3] == (int)UICell.TYPE.TREE)
+			cell -= GridSize;
+			if (level.Cells[cell] == (int)UICell.TYPE.TREE)
 			{
-				num4++;
+				columnRun++;
 				continue;
 			}
 			break;
 		}
-		i = index / GridSize;
-		num3 = index;
-		while (i < GridSize - 1)
+		y = index / GridSize;
+		cell = index;
+		while (y < GridSize - 1)
 		{
-			num3 += GridSize;
-			if (level.Cells[num3] == (int)UICell.TYPE.TREE)
+			cell += GridSize;
+			if (level.Cells[cell] == (int)UICell.TYPE.TREE)
 			{
-				num4++;
-				i++;
+				columnRun++;
+				y++;
 				continue;
 			}
 			break;
 		}
-		return Math.Max(num, num4);
+		return Math.Max(rowRun, columnRun);
 	}
 
 	/// <summary>
@@ -841,37 +809,37 @@ public class UIBoard : MonoBehaviour
 	/// </summary>
 	private bool CanPutTent(int index, GameLevel level)
 	{
-		int num = index % GridSize;
-		int num2 = index / GridSize;
-		if (num > 0 && level.Cells[index - 1] == (int)UICell.TYPE.TENT)
+		int x = index % GridSize;
+		int y = index / GridSize;
+		if (x > 0 && level.Cells[index - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num2 > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.TENT)
+		if (y > 0 && level.Cells[index - GridSize] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.TENT)
+		if (x < GridSize - 1 && level.Cells[index + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num2 < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.TENT)
+		if (y < GridSize - 1 && level.Cells[index + GridSize] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num > 0 && num2 > 0 && level.Cells[index - GridSize - 1] == (int)UICell.TYPE.TENT)
+		if (x > 0 && y > 0 && level.Cells[index - GridSize - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num > 0 && num2 < GridSize - 1 && level.Cells[index + GridSize - 1] == (int)UICell.TYPE.TENT)
+		if (x > 0 && y < GridSize - 1 && level.Cells[index + GridSize - 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && num2 > 0 && level.Cells[index - GridSize + 1] == (int)UICell.TYPE.TENT)
+		if (x < GridSize - 1 && y > 0 && level.Cells[index - GridSize + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
-		if (num < GridSize - 1 && num2 < GridSize - 1 && level.Cells[index + GridSize + 1] == (int)UICell.TYPE.TENT)
+		if (x < GridSize - 1 && y < GridSize - 1 && level.Cells[index + GridSize + 1] == (int)UICell.TYPE.TENT)
 		{
 			return false;
 		}
@@ -884,34 +852,34 @@ public class UIBoard : MonoBehaviour
 	/// </summary>
 	private bool CheckLevel(GameLevel level)
 	{
-		int num = 0;
-		int num2 = 0;
+		int maxTents = 0;
+		int zeroLines = 0;
 		for (int i = 0; i < GridSize; i++)
 		{
-			int num3 = 0;
+			int tentCount = 0;
 			for (int j = 0; j < GridSize; j++)
 			{
-				num3 += ((level.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
+				tentCount += ((level.Cells[i + j * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
-			num = Math.Max(num, num3);
-			if (num3 == 0)
+			maxTents = Math.Max(maxTents, tentCount);
+			if (tentCount == 0)
 			{
-				num2++;
+				zeroLines++;
 			}
-			num3 = 0;
+			tentCount = 0;
 			for (int k = 0; k < GridSize; k++)
 			{
-				num3 += ((level.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
+				tentCount += ((level.Cells[k + i * GridSize] == (int)UICell.TYPE.TENT) ? 1 : 0);
 			}
-			num = Math.Max(num, num3);
-			if (num3 == 0)
+			maxTents = Math.Max(maxTents, tentCount);
+			if (tentCount == 0)
 			{
-				num2++;
+				zeroLines++;
 			}
 		}
-		bool flag = num <= MaxTentsPerLine && num2 <= Max0TentCount;
-		Debug.Log("check level, maxTentCount:" + num + ", zeroCount:" + num2);
-		return flag;
+		bool valid = maxTents <= MaxTentsPerLine && zeroLines <= Max0TentCount;
+		Debug.Log("check level, maxTentCount:" + maxTents + ", zeroCount:" + zeroLines);
+		return valid;
 	}
 
 	public void PrintLevel(GameLevel level)
