@@ -42,10 +42,7 @@ public class AudioSourceManager : MonoBehaviour
 
 	private string generateAudioSourceName()
 	{
-		string str = othername;
-		int num = audioId;
-		audioId++;
-		return str + "_" + num;
+		return othername + "_" + audioId++;
 	}
 
 	private static string generateAudioSourceManagerName()
@@ -105,7 +102,7 @@ public class AudioSourceManager : MonoBehaviour
 		}
 		if (audioSource == null)
 		{
-			audioSource = (base.gameObject.AddComponent(typeof(AudioSource)) as AudioSource);
+			audioSource = gameObject.AddComponent<AudioSource>();
 			string key = generateAudioSourceName();
 			_maps.Add(key, audioSource);
 		}
@@ -136,7 +133,7 @@ public class AudioSourceManager : MonoBehaviour
 			if (audioSouce != null)
 			{
 				audioSouce.clip = clip;
-				audioSouce.outputAudioMixerGroup = ((!(forceGroup == null)) ? forceGroup : defaultAudioMixerGroup);
+				audioSouce.outputAudioMixerGroup = forceGroup != null ? forceGroup : defaultAudioMixerGroup;
 				audioSouce.loop = loop;
 				audioSouce.pitch = pitch;
 				audioSouce.volume = volume;
@@ -153,7 +150,7 @@ public class AudioSourceManager : MonoBehaviour
 		foreach (KeyValuePair<string, AudioSource> mapped in _maps)
 		{
 			AudioSource value = mapped.Value;
-			if (!(value == null) && value.isPlaying)
+			if (value != null && value.isPlaying)
 			{
 				// Sources that are playing but not in _used are skipped.
 				LinkedListNode<AudioSource> linkedListNode = _used.Find(value);

@@ -20,14 +20,13 @@ public class ButtonSoundHandler : MonoBehaviour
 
 	public void LaterSignSound()
 	{
-		MapButtonNameToSoundKey[] onClickHandleList = OnClickHandleList;
-		foreach (MapButtonNameToSoundKey mapButtonNameToSoundKey in onClickHandleList)
+		foreach (MapButtonNameToSoundKey mapButtonNameToSoundKey in OnClickHandleList)
 		{
-			if (!(mapButtonNameToSoundKey.button == null))
+			if (mapButtonNameToSoundKey.button != null)
 			{
 				// An empty sound key falls back to the common click, but a null key is passed on
 				// as it is.
-				string resClipKey = (!(mapButtonNameToSoundKey.soundKey == string.Empty)) ? mapButtonNameToSoundKey.soundKey : COMMON_BUTTON_CLICK_SOUND_KEY;
+				string resClipKey = mapButtonNameToSoundKey.soundKey != string.Empty ? mapButtonNameToSoundKey.soundKey : COMMON_BUTTON_CLICK_SOUND_KEY;
 				// Listeners are added, never removed, so calling LaterSignSound again plays the
 				// sound twice per click.
 				mapButtonNameToSoundKey.button.onClick.AddListener(delegate

@@ -91,10 +91,8 @@ public class GameConfig : MonoBehaviourSingleton<GameConfig>
 
 	public void InitIap(ProductCollection products)
 	{
-		Product[] allProducts = products.all;
-		for (int index = 0; index < allProducts.Length; index++)
+		foreach (Product product in products.all)
 		{
-			Product product = allProducts[index];
 			// Find returns null for a store product with no matching entry here, and setting Price
 			// on it then throws; every store id must be listed above.
 			IapItems.Find((IapItem i) => i.ProductId.Equals(product.definition.id)).Price = product.metadata.localizedPriceString;
@@ -108,12 +106,12 @@ public class GameConfig : MonoBehaviourSingleton<GameConfig>
 	public GameLevels.GameLevel GetNextLevel(GameLevels.GameLevel level)
 	{
 		List<GameLevels.GameLevel> list = GameLevels.Levels.FindAll((GameLevels.GameLevel l) => l.SquareSize == level.SquareSize && l.Index >= 0);
-		int num = list.IndexOf(level);
-		if (num == list.Count - 1)
+		int index = list.IndexOf(level);
+		if (index == list.Count - 1)
 		{
 			return null;
 		}
-		return list[num + 1];
+		return list[index + 1];
 	}
 
 	private void Start()

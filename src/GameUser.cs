@@ -66,7 +66,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 	{
 		// A level is matched by the pair of grid size and index, since indexes repeat across
 		// sizes.
-		return !(UserInfo.LevelInfos.Find((UserInfo.LevelInfo l) => l.GridSize == level.SquareSize && l.LevelIndex == level.Index) == null);
+		return UserInfo.LevelInfos.Find((UserInfo.LevelInfo l) => l.GridSize == level.SquareSize && l.LevelIndex == level.Index) != null;
 	}
 
 	public UserInfo.LevelInfo GetLevelInfo(GameLevels.GameLevel level)
@@ -161,19 +161,19 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 			string headerValue = www.GetResponseHeader("Date");
 			www.Dispose();
 			DateTime dateTime = DateTime.Parse(headerValue);
-			// Ticks are 100 ns, so dividing by 10^7 gives seconds since year 1; the int cast wraps
+			// Dividing the ticks by TicksPerSecond gives seconds since year 1; the int cast wraps
 			// because that count is larger than int.MaxValue.
-			int ticks = (int)(dateTime.Ticks / 10000000);
-			NetTime = ticks - (int)Time.realtimeSinceStartup;
+			int seconds = (int)(dateTime.Ticks / TimeSpan.TicksPerSecond);
+			NetTime = seconds - (int)Time.realtimeSinceStartup;
 			// Zero means no reward has been timed yet, so the reward is made available now.
 			if (UserInfo.NextRewardTime == 0)
 			{
-				UserInfo.NextRewardTime = ticks;
+				UserInfo.NextRewardTime = seconds;
 				SaveData();
 			}
 			// Turns the remaining server seconds into a local deadline, e.g. 3600 seconds left at
 			// startup time 5 gives 3605; it is never before now.
-			NextRewardTime = Time.realtimeSinceStartup + (float)Math.Max(0, UserInfo.NextRewardTime - ticks);
+			NextRewardTime = Time.realtimeSinceStartup + Math.Max(0, UserInfo.NextRewardTime - seconds);
 			break;
 		}
 	}

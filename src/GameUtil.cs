@@ -62,12 +62,12 @@ public class GameUtil
         {
             return;
         }
-        T val = list[list.Count - 1];
+        T last = list[list.Count - 1];
         for (int i = list.Count - 1; i > 0; i--)
         {
             list[i] = list[i - 1];
         }
-        list[0] = val;
+        list[0] = last;
     }
 
     public static string Decompress(byte[] bytes)
