@@ -18,8 +18,8 @@ public class UILevelList : UI_LevelListBase
 
     private void Start()
     {
-        AddButtonOnClick(Btn_return, new UnityAction(this.OnClickReturn));
-        AddButtonOnClick(Btn_store, new UnityAction(this.OnClickStore));
+        AddButtonOnClick(Btn_return, this.OnClickReturn);
+        AddButtonOnClick(Btn_store, this.OnClickStore);
         SetText(Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
 
         SubscribeEvent(-60000, RefreshCoin);

@@ -9,8 +9,8 @@ public class UILuckyBox : UI_LuckyboxBase
 {
     private void Start()
     {
-        base.AddButtonOnClick(Btn_bg, new UnityAction(base.CloseSelf));
-        base.AddButtonOnClick(Btn_Play, new UnityAction(this.OnPlay));
+        AddButtonOnClick(Btn_bg, CloseSelf);
+        AddButtonOnClick(Btn_Play, OnPlay);
     }
 
     private void OnPlay()

@@ -40,12 +40,12 @@ public class UIMain : UI_MainBase
     // Use this for initialization
     void Start()
     {
-        AddButtonOnClick(Btn_Setting, new UnityEngine.Events.UnityAction(this.OnClickSetting));
-        AddButtonOnClick(Btn_restart, new UnityEngine.Events.UnityAction(this.OnClickRestart));
-        AddButtonOnClick(Btn_return, new UnityEngine.Events.UnityAction(this.OnClickReturn));
-        AddButtonOnClick(Btn_Tips, new UnityEngine.Events.UnityAction(this.OnClickTips));
-        AddButtonOnClick(Btn_revoke, new UnityEngine.Events.UnityAction(this.OnUndo));
-        AddButtonOnClick(Btn_noads, new UnityEngine.Events.UnityAction(OnClickNoads));
+        AddButtonOnClick(Btn_Setting, this.OnClickSetting);
+        AddButtonOnClick(Btn_restart, this.OnClickRestart);
+        AddButtonOnClick(Btn_return, this.OnClickReturn);
+        AddButtonOnClick(Btn_Tips, this.OnClickTips);
+        AddButtonOnClick(Btn_revoke, this.OnUndo);
+        AddButtonOnClick(Btn_noads, OnClickNoads);
 
         SubscribeEvent(-46000, OnGameFinish);
         SubscribeEvent(-47000, RewardAdReady);
