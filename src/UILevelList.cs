@@ -121,7 +121,7 @@ public class UILevelList : UI_LevelListBase
 
     private void OnClickReturn()
     {
-        base.CloseSelf();
+        CloseSelf();
         MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UIStart>("UI/UI_Start", string.Empty);
     }
 
@@ -132,7 +132,7 @@ public class UILevelList : UI_LevelListBase
 
     private bool RefreshCoin(IEvent evt)
     {
-        base.SetText(Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
+        SetText(Txt_Coin, MonoBehaviourSingleton<GameUser>.GetSingleton().UserInfo.Coin.ToString());
         return true;
     }
 

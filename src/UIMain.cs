@@ -82,7 +82,7 @@ public class UIMain : UI_MainBase
 
         Show(Img_video, TipsCount == 0 && MonoBehaviourSingleton<UPSDKMgr>.GetSingleton().IsRewardReady  && GameUser.GetSingleton().HasProduct("prompt_noads") == false);
         Show(Btn_noads, TipsCount == 0 && GameUser.GetSingleton().HasProduct("prompt_noads") == false);
-        base.SetText(Txt_TipsCount, TipsCount.ToString());
+        SetText(Txt_TipsCount, TipsCount.ToString());
     }
 
     public void LoadRandomLevel(int gridSize)
@@ -183,7 +183,7 @@ public class UIMain : UI_MainBase
         // Return and restart only work while the settings panel is open.
         if (this.IsShowSetting == false)
             return;
-        base.CloseSelf();
+        CloseSelf();
         MonoBehaviourSingleton<UISystem>.GetSingleton().LoadWidget<UILevelList>("UI/UI_LevelList", string.Empty);
     }
 
@@ -296,7 +296,7 @@ public class UIMain : UI_MainBase
         TipsCount = count;
         Show(Img_video, TipsCount == 0 && MonoBehaviourSingleton<UPSDKMgr>.GetSingleton().IsRewardReady && GameUser.GetSingleton().HasProduct("prompt_noads") == false);
         Show(Btn_noads, TipsCount == 0 && GameUser.GetSingleton().HasProduct("prompt_noads") == false);
-        base.SetText(Txt_TipsCount, TipsCount.ToString());
+        SetText(Txt_TipsCount, TipsCount.ToString());
 
         PlayerPrefs.SetInt(KeyTipsCount, TipsCount);
     }
